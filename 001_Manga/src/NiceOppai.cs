@@ -372,10 +372,10 @@ namespace Manga.Website.TH
                         }
                     }
                     if (stop) break;
-                    HtmlNode n = doc.DocumentNode.SelectSingleNode("//ul[@class='pgg']//a[.='Next']");
-                    if (n != null)
+                    HtmlNode next = doc.DocumentNode.SelectSingleNode("//ul[@class='pgg']//a[.='Next']");
+                    if (next != null)
                     {
-                        URL = n.Attributes["href"].Value;
+                        URL = next.Attributes["href"].Value;
                     }
                     else
                     {

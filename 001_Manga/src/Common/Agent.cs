@@ -24,10 +24,8 @@ namespace Manga.Common
             Website.ENG.BATOTO.LIMIT_PAGE = 2;
             Website.TH.Anity.LIMIT_PAGE = 2;
             Website.ENG.MangaEden.LIMIT_PAGE = 2;
-            Website.ENG.KissManga.LIMIT_PAGE = 2;
             Website.ENG.MangaVolume.LIMIT_PAGE = 2;
             Website.HENG.PervEden.LIMIT_PAGE = 2;
-            Website.HENG.EHentaiGalleries.LIMIT_PAGE = 2;
             Website.HENG.EXHentaiGalleries.LIMIT_PAGE = 2;
 
 
@@ -224,7 +222,7 @@ namespace Manga.Common
                 }
 
                 // Search
-                method = type.GetMethod("Search");
+                method = type.GetMethod("Search", new Type[] { typeof(string) });
                 if (method != null)
                 {
                     Console.WriteLine("TEST: " + type.Name + ": [Search] 'love'");
@@ -253,10 +251,8 @@ namespace Manga.Common
             Website.ENG.BATOTO.LIMIT_PAGE = 9999;
             Website.TH.Anity.LIMIT_PAGE = 9999;
             Website.ENG.MangaEden.LIMIT_PAGE = 9999;
-            Website.ENG.KissManga.LIMIT_PAGE = 9999;
             Website.ENG.MangaVolume.LIMIT_PAGE = 9999;
             Website.HENG.PervEden.LIMIT_PAGE = 2;
-            Website.HENG.EHentaiGalleries.LIMIT_PAGE = 2;
             Website.HENG.EXHentaiGalleries.LIMIT_PAGE = 2;
 
 
@@ -417,7 +413,7 @@ namespace Manga.Common
                     }
                     if (type.Name == www)
                     {
-                        MethodInfo method = type.GetMethod("Search");
+                        MethodInfo method = type.GetMethod("Search", new Type[] { typeof(string) });
                         if (method != null)
                         {
                             object[] argv = { keyword };

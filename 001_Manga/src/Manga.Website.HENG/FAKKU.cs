@@ -19,7 +19,7 @@ namespace Manga.Website.HENG
         public static String DESCRIPTION = "";
         public static Boolean LIMITED = true;
 
-        public static String URL_SEARCH = "www.fakku.net/search/[KEYWORD]";
+        public static String URL_SEARCH = "http://www.fakku.net/search/[KEYWORD]";
 
         public static String MANGA_DETECT_KEY = "www.fakku.net/manga/";
         public static String DOUJINSHI_DETECT_KEY = "http://www.fakku.net/doujinshi/";

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using HtmlAgilityPack;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 using System.Threading;
 using Manga.Objects;
 using Manga.Common;
@@ -44,11 +45,12 @@ namespace Manga.Website.ENG
 
         public static bool RemoveWatermark(string filename)
         {
-            System.Drawing.Image image = System.Drawing.Image.FromFile(filename);
+            System.Drawing.Image image = System.Drawing.Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(filename)));
             System.Drawing.Image cropImage = Utils.ImageCrop(ref image, new System.Drawing.Rectangle(0, 0, image.Width, image.Height - 85));
             if (cropImage != null)
             {
-                cropImage.Save(filename, System.Drawing.Imaging.ImageFormat.Jpeg);
+                using (System.IO.Stream file = System.IO.File.Create(filename))
+                    cropImage.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
                 return true;
             }
             return false;
@@ -224,11 +226,11 @@ namespace Manga.Website.ENG
                 int nTotalPage = 0;
 
                 int nLastIndex = chap.URL.LastIndexOf("/");
-                chap.URL = chap.URL.Substring(0, nLastIndex + 1);
+                string sBaseURL = chap.URL.Substring(0, nLastIndex + 1);
 
                 while (true)
                 {
-                    string URL = chap.URL + nPage + ".html";
+                    string URL = sBaseURL + nPage + ".html";
 
                     Console.Write(WEBSITE_NAME + ":Request: " + URL);
 
@@ -271,8 +273,8 @@ namespace Manga.Website.ENG
                         try
                         {
                             string[] s = URL.Split('/');
-                            number = s[5];
-                            name = s[6];
+                            number = s[5].TrimStart('v');
+                            name = s[6].TrimStart('c');
 
                             HtmlNode hNode2 = hDoc.DocumentNode.SelectSingleNode("//div[@id='series']//a");
 

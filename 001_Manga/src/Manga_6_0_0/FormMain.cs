@@ -8,7 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Windows;
 using HtmlAgilityPack;
-using Manga.Plugin.Core;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 using System.Threading;
 using Manga.Objects;
 using Manga.Common;
@@ -1107,7 +1107,7 @@ namespace Manga
                             {
                                 try
                                 {
-                                    Image img_temp = Image.FromFile(filename);
+                                    Image img_temp = Image.FromStream(new MemoryStream(File.ReadAllBytes(filename)));
                                     img_temp.Dispose();
                                     continue;
                                 }
@@ -1131,7 +1131,7 @@ namespace Manga
                             }
                             try
                             {
-                                Image tempimsc = Image.FromFile(filename);
+                                Image tempimsc = Image.FromStream(new MemoryStream(File.ReadAllBytes(filename)));
                                 tempimsc.Dispose();
                                 
                             }

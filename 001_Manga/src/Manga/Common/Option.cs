@@ -10,7 +10,8 @@ namespace Manga.Common
         {
             LIMITED,
             FULL,
-            ULTIMATE
+            ULTIMATE,
+            OPEN
         }
 
         //------------------Contact-------------------

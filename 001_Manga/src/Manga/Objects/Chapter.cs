@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Manga.Common;
-using Manga.Controller;
 using Manga.Objects;
 using Chilkat;
 using HtmlAgilityPack;
@@ -52,6 +51,52 @@ namespace Manga.Objects
             {
                 CHAPTER.Add(new Chapter(kk));
             }
+        }
+    }
+
+    [Serializable]
+    public class Chapter
+    {
+        public enum Status { NEW, QUEUE, WAIT, DOWNLOAD, CANCEL, ERROR, FINISH, FINISH_ZIP }
+
+        public Status STATUS = Status.NEW;
+        public string WEBSITE = "";
+        public string NAME = "";
+        public string ERR_MSG = "";
+        public string URL_DIRECT = "";
+        public string URL = "";
+        public string TITLE = "";
+        public string GROUP = "";
+        public string LANGUAGE = "";
+        public string CONTRIBUTOR = "";
+        public string DATE = "";
+        public string SAVE_PATH = "";
+        public string ZIP_FILENAME = "";
+        public string KEYWORD = "";
+        public bool EMAIL = false;
+        public List<string> IMG_LIST = new List<string>();
+
+        public Chapter() { }
+
+        public Chapter(string WEBSITE, string URL)
+        {
+            this.WEBSITE = WEBSITE;
+            this.URL = URL;
+        }
+
+        public Chapter(MangaPluginLib.Objects.Chapter c)
+        {
+            this.WEBSITE = c.WEBSITE;
+            this.NAME = c.NAME;
+            this.ERR_MSG = c.ERR_MSG;
+            this.URL_DIRECT = c.URL_DIRECT;
+            this.URL = c.URL;
+            this.TITLE = c.TITLE;
+            this.GROUP = c.GROUP;
+            this.LANGUAGE = c.LANGUAGE;
+            this.CONTRIBUTOR = c.CONTRIBUTOR;
+            this.DATE = c.DATE;
+            this.IMG_LIST = new List<string>(c.IMG_LIST);
         }
     }
 }

@@ -97,7 +97,7 @@ namespace Manga.Website.TH
                 if (nodes != null)
                     foreach (HtmlAgilityPack.HtmlNode node in nodes)
                     {
-                        string _url = DETECT_KEY + node.ParentNode.Attributes["href"].Value;
+                        string _url = WEBSITE_URL + "/" + node.ParentNode.Attributes["href"].Value;
                         string _name = HttpUtility.HtmlDecode(node.InnerText);
                         SEARCH_LIST.Add(new Search(WEBSITE_NAME, _name, _url));
                     }
@@ -245,7 +245,7 @@ namespace Manga.Website.TH
                 mangaHtml = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(html2));
                 conv.LoadHtml(mangaHtml);
                 rootN = conv.DocumentNode.SelectSingleNode("//option[@value='" + _ALIASCHAPTER + "']");
-                chapTitle = rootN.NextSibling.InnerText;
+                chapTitle = rootN.InnerText;
                 start = chapTitle.IndexOf("- ");
                 _ALIASTITLE = chapTitle.Substring(start + 2);
 

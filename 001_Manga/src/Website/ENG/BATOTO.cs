@@ -265,12 +265,13 @@ namespace Manga.Website.ENG
             try
             {
                 int MAX_RETRY = 0;
-                if (!chap.URL.EndsWith("/"))
+                string BASE_URL = chap.URL;
+                if (!BASE_URL.EndsWith("/"))
                 {
-                    int lastIndex = chap.URL.LastIndexOf("/");
-                    chap.URL = chap.URL.Substring(0, lastIndex + 1);
+                    int lastIndex = BASE_URL.LastIndexOf("/");
+                    BASE_URL = BASE_URL.Substring(0, lastIndex + 1);
                 }
-                string URL = chap.URL;
+                string URL = BASE_URL;
                 while (true)
                 {
 
@@ -310,7 +311,7 @@ namespace Manga.Website.ENG
                                 title = HttpUtility.HtmlDecode(image.Attributes["alt"].Value.Substring(0, endTitleIndex)).Trim();
 
                                 HtmlNode selectComboBox = doc.DocumentNode.SelectSingleNode("//option[@selected='selected']");
-                                string chapterNameText = selectComboBox.NextSibling.InnerText;
+                                string chapterNameText = selectComboBox.InnerText;
                                 string[] chapterNameSplit = new string[] { "Vol.", "Ch.", ": " };
                                 string[] chapterNamePath = chapterNameText.Split(chapterNameSplit, StringSplitOptions.RemoveEmptyEntries);
 
@@ -350,7 +351,7 @@ namespace Manga.Website.ENG
 
                        
                         string url = image.ParentNode.Attributes["href"].Value;
-                        if (!url.StartsWith(chap.URL))
+                        if (!url.StartsWith(BASE_URL))
                         {
                             Console.Write("");
                             return;

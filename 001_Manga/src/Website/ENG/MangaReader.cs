@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Web;
 using HtmlAgilityPack;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 using Manga.Common;
 using Manga.Objects;
 
@@ -172,6 +173,89 @@ namespace Manga.Website.ENG
                 Console.WriteLine("GetMangaInfo():" + ex.Message + ":" + ex.StackTrace);
             }
             return info;
+        }
+
+        public static void GetChapter(ref Chapter chap)
+        {
+            try
+            {
+                int retry = 0;
+                List<string> pages = new List<string>();
+                string url = chap.URL;
+
+                while (true)
+                {
+                    Console.Write(WEBSITE_NAME + ":Request: " + url);
+                    string raw = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(url));
+                    if (raw == "")
+                    {
+                        retry++;
+                        if (retry > Option.MAX_RETRY)
+                        {
+                            chap.ERR_MSG = "NOT FOUND";
+                            chap.IMG_LIST.Clear();
+                            return;
+                        }
+                        System.Threading.Thread.Sleep(3000);
+                        continue;
+                    }
+
+                    HtmlDocument doc = new HtmlDocument();
+                    doc.LoadHtml(raw);
+
+                    if (pages.Count == 0)
+                    {
+                        HtmlNodeCollection nodes = doc.DocumentNode.SelectNodes("//select[@id='pageMenu']/option");
+                        foreach (HtmlNode node in nodes)
+                        {
+                            pages.Add(WEBSITE_URL + node.Attributes["value"].Value);
+                        }
+                    }
+
+                    try
+                    {
+                        if (chap.NAME == "")
+                        {
+                            HtmlNode node2 = doc.DocumentNode.SelectSingleNode("//div[@id='mangainfo']//h1");
+                            string text = HttpUtility.HtmlDecode(node2.InnerText).Trim();
+                            int space = text.LastIndexOf(" ");
+
+                            string title = text.Substring(0, space).Trim();
+                            string num = text.Substring(space).Trim();
+                            chap.NAME = Utils.FormatChapterName(title, "", num, "");
+                            if (chap.NAME == "")
+                            {
+                                chap.NAME = chap.TITLE;
+                            }
+                            if (title != "")
+                            {
+                                chap.TITLE = title;
+                            }
+                        }
+                    }
+                    catch
+                    {
+                        chap.NAME = chap.TITLE;
+                    }
+
+                    if (url == pages[chap.IMG_LIST.Count])
+                    {
+                        HtmlNode img = doc.DocumentNode.SelectSingleNode("//img[@id='img']");
+                        chap.IMG_LIST.Add(img.Attributes["src"].Value);
+                    }
+                    retry = 0;
+
+                    if (chap.IMG_LIST.Count >= pages.Count)
+                    {
+                        break;
+                    }
+                    url = pages[chap.IMG_LIST.Count];
+                }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace);
+            }
         }
 
 

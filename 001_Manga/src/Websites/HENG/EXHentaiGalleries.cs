@@ -6,6 +6,7 @@ using System.Web;
 using System.Windows.Forms;
 using Chilkat;
 using HtmlAgilityPack;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 using Manga.Common;
 using Manga.Objects;
 

@@ -278,10 +278,10 @@ namespace Manga.Website.HENG
                 var PAGECUR = 1;
                 var PAGEMAX = 0;
                 var len = chap.URL.Substring(0, chap.URL.Length - 1).LastIndexOf('/');
-                chap.URL = chap.URL.Substring(0, len + 1);
+                var dir = chap.URL.Substring(0, len + 1);
                 while (true)
                 {
-                    var url = chap.URL + PAGECUR;
+                    var url = dir + PAGECUR;
 
 #if DEBUG
                 Console.Write(WEBSITE_NAME + ":Request: " + url);

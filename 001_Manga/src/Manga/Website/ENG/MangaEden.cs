@@ -7,7 +7,6 @@ using System.Web;
 using Chilkat;
 using System.Threading;
 using HtmlAgilityPack;
-using Manga.PhantomJS;
 
 namespace Manga.Website.ENG
 {
@@ -286,10 +285,10 @@ namespace Manga.Website.ENG
                 int page_cur = 1;
                 int page_total = 0;
                 int pos = chap.URL.Substring(0, chap.URL.Length - 1).LastIndexOf('/');
-                chap.URL = chap.URL.Substring(0, pos + 1);
+                string dir = chap.URL.Substring(0, pos + 1);
                 while (true)
                 {
-                    string source = chap.URL + page_cur;
+                    string source = dir + page_cur;
                     Console.Write(WEBSITE_NAME + ":Request: " + source);
                     
                     string full_html = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(source));

@@ -103,7 +103,7 @@ namespace Manga.Website.TH
                     {
                         string link = page.Attributes["href"].Value;
                         string name = HttpUtility.HtmlDecode(page.InnerText);
-                        retVal.Add(new Search(WEBSITE_NAME, name, link, Manga.Objects.Search.SEARCH_TYPE.CHAPTER));
+                        retVal.Add(new Search(WEBSITE_NAME, name, link, Manga.Objects.Search.SEARCH_TYPE.MANGA_CHAPTER));
                     }
                 }
 

@@ -1,0 +1,13 @@
+// Stand-in for Chilkat.HttpResponse: the status code of an answer to Http.GetHead and Http.SynchronousRequest
+namespace Chilkat
+{
+    public class HttpResponse
+    {
+        public int StatusCode { get; private set; }
+
+        internal HttpResponse(int statusCode)
+        {
+            StatusCode = statusCode;
+        }
+    }
+}

@@ -1,0 +1,50 @@
+// Site-specific rules of the Thai websites through Agent against the websites' stand-in (MangaSites).
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Manga.Common;
+using Manga.Objects;
+using Catalogue = MangaSites.Catalogue;
+using MangaEntry = MangaSites.MangaEntry;
+using Xunit;
+
+namespace Manga.Tests
+{
+    [Collection("Sites")]
+    public class ThaiSiteRulesTests
+    {
+        // HaremManga's search lists chapters (MANGA_CHAPTER), not manga, so it stands outside ThaiSiteTests' theory.
+        [Fact]
+        public void HaremMangaSearchListsChaptersAndItsJobsGiveTheCatalogue()
+        {
+            Sites.Start();
+            Catalogue.Reset();
+            MangaEntry love = Catalogue.Find("love-hina");
+
+            List<MangaInfo> list = Agent.GetMangaList("HaremManga");
+            Assert.Equal(Catalogue.Manga.Select(m => m.Name).OrderBy(n => n), list.Select(i => i.NAME).OrderBy(n => n));
+
+            Option.WEBSITE_SEARCH = new ArrayList { "HaremManga" };
+            List<Search> found = new Agent().Search("love").Where(s => s.WEBSITE == "HaremManga").ToList();
+            Assert.Equal(love.Chapters.Count, found.Count);
+            Assert.All(found, s => Assert.Equal(Search.SEARCH_TYPE.MANGA_CHAPTER, s.TYPE));
+
+            // as FormMain opens a MANGA_CHAPTER result (FormDownload); the newest comes first
+            Chapter chap = new Chapter { WEBSITE = found[0].WEBSITE, STATUS = Chapter.Status.NEW, URL = found[0].URL };
+            Assert.True(Agent.GetChapter(ref chap));
+            Assert.Equal(love.Name + " c" + love.Chapters.Last().Number.PadLeft(3, '0'), chap.NAME);
+            Assert.Equal(love.Chapters.Last().Pages, chap.IMG_LIST.Count);
+
+            MangaInfo info = new MangaInfo();
+            Assert.True(Agent.GetMangaInfo(new Search("HaremManga", love.Name, list.Single(i => i.NAME == love.Name).URL), ref info));
+            Assert.Equal(love.Chapters.Count, info.CHAPTER.Count);
+            Assert.Equal("HaremManga", Assert.IsType<Search>(Agent.Detect(info.URL)).WEBSITE);
+            Assert.Equal("HaremManga", Assert.IsType<Chapter>(Agent.Detect(info.CHAPTER[1].URL)).WEBSITE);
+
+            MangaInfo follow = new MangaInfo { WEBSITE = "HaremManga", NAME = info.NAME, URL = info.URL, URL_LAST_CHAPTER = info.CHAPTER[2].URL };
+            Agent.GetUpdateManga(ref follow);
+            Assert.Equal(2, follow.CHAPTER.Count);
+            Assert.All(follow.CHAPTER, c => Assert.NotEmpty(c.IMG_LIST));
+        }
+    }
+}
