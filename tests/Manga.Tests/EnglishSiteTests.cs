@@ -61,14 +61,10 @@ namespace Manga.Tests
             Assert.True(Utils.HTTPIsContentTypeImage(chap.IMG_LIST[chap.IMG_LIST.Count - 1], chap.URL));
 
             // A followed manga whose last chapter is this one, its URL kept as FormMain keeps it (after GetChapter).
-            // Websites without GetUpdateManga (MangaReader) give no update at all.
-            if (typeof(Agent).Assembly.GetTypes().Any(t => t.Name == website && t.GetMethod("GetUpdateManga") != null))
-            {
-                MangaInfo follow = new MangaInfo { WEBSITE = website, NAME = info.NAME, URL = info.URL, URL_LAST_CHAPTER = chap.URL };
-                Agent.GetUpdateManga(ref follow);
-                Assert.Equal(love.Chapters.Count - 1 - ci, follow.CHAPTER.Count);
-                Assert.All(follow.CHAPTER, c => Assert.NotEmpty(c.IMG_LIST));
-            }
+            MangaInfo follow = new MangaInfo { WEBSITE = website, NAME = info.NAME, URL = info.URL, URL_LAST_CHAPTER = chap.URL };
+            Agent.GetUpdateManga(ref follow);
+            Assert.Equal(love.Chapters.Count - 1 - ci, follow.CHAPTER.Count);
+            Assert.All(follow.CHAPTER, c => Assert.NotEmpty(c.IMG_LIST));
         }
 
         [Fact]

@@ -259,5 +259,31 @@ namespace Manga.Website.ENG
         }
 
 
+        public static void GetUpdateManga(ref MangaInfo info)
+        {
+            try
+            {
+                info.CHAPTER = new List<Chapter>();
+                Search src = new Search(info.WEBSITE, info.NAME, info.URL);
+
+                MangaInfo itemUpdate = GetMangaInfo(src);
+
+                // chapters are listed oldest first: the new ones are at the end
+                for (int i = itemUpdate.CHAPTER.Count - 1; i >= 0; i--)
+                {
+                    Chapter newChap = itemUpdate.CHAPTER[i];
+                    if (newChap.URL == info.URL_LAST_CHAPTER)
+                    {
+                        break;
+                    }
+                    GetChapter(ref newChap);
+                    info.CHAPTER.Add(newChap);
+                }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("GetUpdateManga():" + ex.Message + ":" + ex.StackTrace);
+            }
+        }
     }
 }

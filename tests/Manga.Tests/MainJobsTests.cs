@@ -1,0 +1,141 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Manga.Common;
+using Manga.Objects;
+using MangaSites;
+using Xunit;
+using Chapter = Manga.Objects.Chapter;
+
+namespace Manga.Tests
+{
+    // FormMain's own jobs against the websites' stand-in: download, follow update, search.
+    [Collection("Sites")]
+    public class MainJobsTests : IDisposable
+    {
+        private readonly TextWriter console = Console.Out;
+        private readonly FormMain main;
+
+        public MainJobsTests()
+        {
+            main = new FormMain();
+            Sites.Start();
+            Option.SAVE_PATH = Path.Combine(Path.GetTempPath(), "MangaMainJobs_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Option.SAVE_PATH);
+            Option.ALERT_DOWNLOAD_MSG = false;
+            Option.ALERT_DOWNLOAD_SOUND = false;
+            Option.ALERT_UPDATE_MSG = false;
+            Option.ALERT_UPDATE_SOUND = false;
+            Option.ALERT_EMAIL_FLAG = false;
+            Option.ALERT_EMAIL_SEND_DL_FLAG = false;
+        }
+
+        public void Dispose()
+        {
+            main.Dispose();
+            Console.SetOut(console);
+            Catalogue.Reset();
+        }
+
+        private T Get<T>(string name)
+        {
+            return (T)typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(main);
+        }
+
+        // runs one of FormMain's thread bodies until done() holds
+        private Thread Run(string method, object arg, Func<bool> done)
+        {
+            MethodInfo m = typeof(FormMain).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance);
+            Thread th = new Thread(() => m.Invoke(main, m.GetParameters().Length == 0 ? null : new object[] { arg }));
+            th.Start();
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < end, "timeout");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return th;
+        }
+
+        private static string LoveHinaUrl()
+        {
+            return Agent.GetMangaList("MangaFox").Single(m => m.NAME == "Love Hina").URL;
+        }
+
+        private static Chapter LoveHina(int index)
+        {
+            MangaInfo info = new MangaInfo();
+            Agent.GetMangaInfo(new Search("MangaFox", "Love Hina", LoveHinaUrl()), ref info);
+            Chapter chap = info.CHAPTER[index];
+            Agent.GetChapter(ref chap);
+            return chap;
+        }
+
+        [Fact]
+        public void DownloadJob_FailingPageIsAnError_ResumeKeepsFinishedPages()
+        {
+            Chapter chap = LoveHina(0);
+            int pages = chap.IMG_LIST.Count;
+            chap.IMG_LIST.Add("http://mangafox.me/missing.jpg");
+            Option.RESUME_DOWNLOAD = true;
+            Option.ZIP = true;
+
+            Run("DownloadJobs", chap, () => chap.STATUS != Chapter.Status.DOWNLOAD).Join();
+            Assert.Equal(Chapter.Status.ERROR, chap.STATUS);
+            Assert.False(File.Exists(chap.SAVE_PATH + (pages + 1).ToString("000") + ".jpg"));
+
+            // a finished page is kept: page 1 is replaced by page 2 and must stay so
+            File.Copy(chap.SAVE_PATH + "002.jpg", chap.SAVE_PATH + "001.jpg", true);
+            chap.IMG_LIST.RemoveAt(pages);
+            chap.STATUS = Chapter.Status.WAIT;
+            Run("DownloadJobs", chap, () => chap.STATUS == Chapter.Status.FINISH_ZIP).Join();
+            Assert.Equal(File.ReadAllBytes(chap.SAVE_PATH + "002.jpg"), File.ReadAllBytes(chap.SAVE_PATH + "001.jpg"));
+            Assert.True(File.Exists(chap.ZIP_FILENAME));
+        }
+
+        [Fact]
+        public void FollowedManga_NewChapterIsQueued()
+        {
+            Chapter newest = LoveHina(0);
+            MangaInfo info = new MangaInfo { WEBSITE = "MangaFox", NAME = "Love Hina", URL = LoveHinaUrl(), URL_LAST_CHAPTER = newest.URL };
+            info.FOLLOW_STATUS = MangaInfo.FOLLOW_STATUS_TYPE.FOLLOW;
+            FormMain.follow = new Hashtable { { info.URL, info } };
+            Catalogue.AddChapter("love-hina", new ChapterEntry { Volume = 2, Number = "6", Title = "New", Date = DateTime.Now, Pages = 3 });
+            ListView jobs = Get<ListView>("listViewJobs");
+
+            string saved_file = Option.SAVE_PATH + "\\" + Option.FOLLOW_LIST_FILENAME;
+            Thread th = Run("AutoUpdateFollow", null, () => File.Exists(saved_file));
+            th.Abort();
+
+            Chapter queued = (Chapter)jobs.Items.Cast<ListViewItem>().Single().Tag;
+            Assert.Contains("c006", queued.NAME);
+            Assert.Equal(Chapter.Status.QUEUE, queued.STATUS);
+            Assert.Equal(3, queued.IMG_LIST.Count);
+            Hashtable saved = Utils.DeserializeObjectFromFile<Hashtable>(saved_file);
+            Assert.Equal(queued.URL, ((MangaInfo)saved[info.URL]).URL_LAST_CHAPTER);
+        }
+
+        [Fact]
+        public void Search_NeedsThreeLettersAndFindsOnTheChosenWebsites()
+        {
+            ListView found = Get<ListView>("listViewSearch");
+            Get<TextBox>("textBoxKeyword").Text = "lo";
+            Option.WEBSITE_SEARCH = new ArrayList { "BATOTO" };
+            typeof(FormMain).GetMethod("buttonSearch_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+            Thread.Sleep(500);
+            Application.DoEvents();
+            Assert.Empty(found.Items);
+
+            Get<TextBox>("textBoxKeyword").Text = "love";
+            Run("DoSearch", null, () => found.Items.Count > 0).Join();
+            Search search = (Search)found.Items.Cast<ListViewItem>().Single().Tag;
+            Assert.Equal("BATOTO", search.WEBSITE);
+            Assert.Equal("Love Hina", search.NAME);
+        }
+    }
+}
