@@ -52,6 +52,12 @@ namespace Manga.Tests
             MethodInfo m = typeof(FormMain).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance);
             Thread th = new Thread(() => m.Invoke(main, m.GetParameters().Length == 0 ? null : new object[] { arg }));
             th.Start();
+            Wait(done);
+            return th;
+        }
+
+        private static void Wait(Func<bool> done)
+        {
             DateTime end = DateTime.Now.AddSeconds(60);
             while (!done())
             {
@@ -59,7 +65,6 @@ namespace Manga.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
-            return th;
         }
 
         private static string LoveHinaUrl()
@@ -136,6 +141,23 @@ namespace Manga.Tests
             Search search = (Search)found.Items.Cast<ListViewItem>().Single().Tag;
             Assert.Equal("BATOTO", search.WEBSITE);
             Assert.Equal("Love Hina", search.NAME);
+        }
+    
+        [Fact]
+        public void ClipboardChapterUrl_OpensFormDownload()
+        {
+            Chapter chap = LoveHina(0);
+            Option.AUTO_DETECT_CLIPBOARD = true;
+            Option.PASS = true;
+            Option.WEBSITE_DETECT = new ArrayList { "MangaFox" };
+            typeof(FormMain).GetField("clipboard_time", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, DateTime.Now.AddMinutes(-1));
+            Clipboard.SetText(chap.URL);
+
+            Message m = Message.Create(main.Handle, 0x308, IntPtr.Zero, IntPtr.Zero);
+            typeof(FormMain).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { m });
+            FormDownload dl = null;
+            Wait(() => (dl = Application.OpenForms.OfType<FormDownload>().FirstOrDefault()) != null);
+            dl.Invoke(new Action(dl.Close));
         }
     }
 }
