@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Manga.Common;
@@ -82,7 +85,7 @@ namespace Manga.Tests
         }
 
         [Fact]
-        public void DownloadJob_FailingPageIsAnError_ResumeKeepsFinishedPages()
+        public void DownloadJob_FailingPageIsAnError_ResumeKeepsFinishedPages_PagesCarryTheSoftwareTag()
         {
             Chapter chap = LoveHina(0);
             int pages = chap.IMG_LIST.Count;
@@ -101,6 +104,15 @@ namespace Manga.Tests
             Run("DownloadJobs", chap, () => chap.STATUS == Chapter.Status.FINISH_ZIP).Join();
             Assert.Equal(File.ReadAllBytes(chap.SAVE_PATH + "002.jpg"), File.ReadAllBytes(chap.SAVE_PATH + "001.jpg"));
             Assert.True(File.Exists(chap.ZIP_FILENAME));
+
+            // the Software tag, read back by another EXIF reader (GDI+, from a copy: it does not map "\\" in file names)
+            string copy = Path.GetTempFileName();
+            File.Copy(chap.SAVE_PATH + "003.jpg", copy, true);
+            using (Image image = Image.FromFile(copy))
+            {
+                PropertyItem software = image.PropertyItems.Single(p => p.Id == 0x0131);
+                Assert.Equal("(/^_^)/ contact@downloader.example", Encoding.ASCII.GetString(software.Value).TrimEnd('\0'));
+            }
         }
 
         [Fact]

@@ -1,6 +1,6 @@
-// The program's jobs that run through the stand-in libraries: the image-size check over zip and rar (Chilkat.Zip, Chilkat.Rar)
-// and the EXIF tag written by the download job (ExifLibrary). The update list's HTML-to-XML step (Chilkat.HtmlToXml) runs in
-// UpdateListTests (NekoPostM).
+// The program's jobs that run through the stand-in libraries: the image-size check over zip and rar (Chilkat.Zip, Chilkat.Rar).
+// The EXIF tag written by the download job (ExifLibrary) is checked in MainJobsTests, the update list's HTML-to-XML step
+// (Chilkat.HtmlToXml) in UpdateListTests (NekoPostM).
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -85,46 +85,6 @@ namespace Manga.Tests
                 Assert.Equal(new[] { "1", "EH" }, new[] { log.Items[1].SubItems[1].Text, log.Items[1].SubItems[2].Text });
                 Assert.Contains("p2.png", log.Items[1].SubItems[3].Text);
             }
-        }
-
-        [Fact]
-        public void DownloadJob_WritesSoftwareTagIntoDownloadedJpeg()
-        {
-            FormMain main = new FormMain();
-            Option.USE_PROXY = true;
-            Option.PROXY_HOST = "127.0.0.1";
-            Option.PROXY_PORT = Sites.Start();
-            Option.SAVE_PATH = NewFolder();
-            Option.ZIP = false;
-            Option.ALERT_DOWNLOAD_MSG = false;
-            Option.ALERT_DOWNLOAD_SOUND = false;
-            Option.RELEASE = Option.RELEASE_TYPE.LIMITED; // as FormMain_Load leaves it after the refused licence check
-
-            MangaInfo info = new MangaInfo();
-            Agent.GetMangaInfo(new Search("MangaReader", "", Agent.GetMangaList("MangaReader")[0].URL), ref info);
-            Chapter chap = new Chapter("MangaReader", info.CHAPTER[0].URL);
-            Agent.GetChapter(ref chap);
-            chap.IMG_LIST.RemoveRange(1, chap.IMG_LIST.Count - 1);
-
-            Thread th = new Thread(() => typeof(FormMain).GetMethod("DownloadJobs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { chap }));
-            th.Start();
-            DateTime end = DateTime.Now.AddSeconds(60);
-            while (th.IsAlive)
-            {
-                Assert.True(DateTime.Now < end, "timeout");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-
-            // read back by another EXIF reader (GDI+), from a copy: GDI+ under Mono does not map "\\" in file names
-            string copy = Path.Combine(NewFolder(), "001.jpg");
-            File.Copy(chap.SAVE_PATH + "001.jpg", copy);
-            using (Image image = Image.FromFile(copy))
-            {
-                PropertyItem software = image.PropertyItems.Single(p => p.Id == 0x0131);
-                Assert.Equal("(/^_^)/ contact@downloader.example", Encoding.ASCII.GetString(software.Value).TrimEnd('\0'));
-            }
-            main.Dispose();
         }
     }
 }
