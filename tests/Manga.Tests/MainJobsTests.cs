@@ -126,14 +126,25 @@ namespace Manga.Tests
             ListView jobs = Get<ListView>("listViewJobs");
 
             string saved_file = Option.SAVE_PATH + "\\" + Option.FOLLOW_LIST_FILENAME;
-            Thread th = Run("AutoUpdateFollow", null, () => File.Exists(saved_file));
+            Hashtable saved = null;
+            Thread th = Run("AutoUpdateFollow", null, () =>
+            {
+                try
+                {
+                    saved = Utils.DeserializeObjectFromFile<Hashtable>(saved_file);
+                    return true;
+                }
+                catch
+                {
+                    return false;
+                }
+            });
             th.Abort();
 
             Chapter queued = (Chapter)jobs.Items.Cast<ListViewItem>().Single().Tag;
             Assert.Contains("c006", queued.NAME);
             Assert.Equal(Chapter.Status.QUEUE, queued.STATUS);
             Assert.Equal(3, queued.IMG_LIST.Count);
-            Hashtable saved = Utils.DeserializeObjectFromFile<Hashtable>(saved_file);
             Assert.Equal(queued.URL, ((MangaInfo)saved[info.URL]).URL_LAST_CHAPTER);
         }
 
