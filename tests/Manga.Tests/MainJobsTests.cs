@@ -182,5 +182,25 @@ namespace Manga.Tests
             Wait(() => (dl = Application.OpenForms.OfType<FormDownload>().FirstOrDefault()) != null);
             dl.Invoke(new Action(dl.Close));
         }
+    
+        // the ULTIMATE "test websites" (Ctrl+F2), run by calling it: a website chosen in SelectWebsiteForm's grouped list
+        [Fact]
+        public void TestWebsites_ChosenWebsiteRunsToTheEnd()
+        {
+            SelectWebsiteForm form = new SelectWebsiteForm();
+            form.Show();
+            GroupedComboBox box = (GroupedComboBox)typeof(SelectWebsiteForm).GetField("groupedComboBoxWebsite", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            string[] groups = box.Items.Cast<System.Data.DataRowView>().Select(r => r["Group"].ToString()).ToArray();
+            Assert.Equal(groups.OrderBy(g => g, StringComparer.Ordinal), groups);
+            box.SelectedValue = "BATOTO";
+            typeof(SelectWebsiteForm).GetMethod("buttonSelect_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+
+            StringWriter log = new StringWriter();
+            Console.SetOut(log);
+            Agent.TestWebsite(form.website_selected);
+
+            Assert.Contains("TEST: BATOTO : FINISH", log.ToString());
+            Assert.DoesNotContain("ERROR:", log.ToString());
+        }
     }
 }
