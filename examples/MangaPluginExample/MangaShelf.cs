@@ -82,7 +82,7 @@ namespace MangaPluginExample.Website
             {
                 Chapter chap = new Chapter(WEBSITE_NAME, s.URL);
                 chap.NAME = s.NAME;
-                chap.TITLE = info.NAME;
+                chap.TITLE = s.NAME;
                 info.CHAPTER.Add(chap);
             }
             info.TOTAL_CHAPTER = info.CHAPTER.Count.ToString();

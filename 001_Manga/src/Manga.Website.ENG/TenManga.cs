@@ -215,7 +215,7 @@ namespace Manga.Website.ENG
                             String num = "";
                             String extra = "";
                             HtmlNode chap_str = doc.DocumentNode.SelectSingleNode("//select[@id='chapter']/option[@selected]");
-                            String chap_text = chap_str.InnerText;
+                            String chap_text = chap_str.NextSibling.InnerText;
                             int space = chap_text.LastIndexOf(" ");
                           
                             chap_name = chap_text.Substring(0, space).Trim();

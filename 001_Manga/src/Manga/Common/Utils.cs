@@ -16,6 +16,12 @@ namespace Manga.Common
 {
     public class Utils : MangaPluginLib.Utils
     {
+        // The websites read an <option> as an empty element, with its text as the next sibling.
+        static Utils()
+        {
+            HtmlAgilityPack.HtmlNode.ElementsFlags["option"] = HtmlAgilityPack.HtmlElementFlag.Empty;
+        }
+
         //------------------Licence-------------------
 
         public static int CheckUsers()

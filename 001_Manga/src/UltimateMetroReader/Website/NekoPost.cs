@@ -245,7 +245,7 @@ namespace Manga.Website.TH
                 mangaHtml = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(html2));
                 conv.LoadHtml(mangaHtml);
                 rootN = conv.DocumentNode.SelectSingleNode("//option[@value='" + _ALIASCHAPTER + "']");
-                chapTitle = rootN.InnerText;
+                chapTitle = rootN.NextSibling.InnerText;
                 start = chapTitle.IndexOf("- ");
                 _ALIASTITLE = chapTitle.Substring(start + 2);
 

@@ -311,7 +311,7 @@ namespace Manga.Website.ENG
                                 title = HttpUtility.HtmlDecode(image.Attributes["alt"].Value.Substring(0, endTitleIndex)).Trim();
 
                                 HtmlNode selectComboBox = doc.DocumentNode.SelectSingleNode("//option[@selected='selected']");
-                                string chapterNameText = selectComboBox.InnerText;
+                                string chapterNameText = selectComboBox.NextSibling.InnerText;
                                 string[] chapterNameSplit = new string[] { "Vol.", "Ch.", ": " };
                                 string[] chapterNamePath = chapterNameText.Split(chapterNameSplit, StringSplitOptions.RemoveEmptyEntries);
 

@@ -265,9 +265,9 @@ namespace Manga.Website.ENG
                             title = HttpUtility.HtmlDecode(n.InnerText).Trim();
 
                             n = doc.DocumentNode.SelectSingleNode("//select[@class='cbo_wpm_chp']//option[@selected]");
-                            int seppos = n.InnerText.IndexOf(" - ");
-                            chap_num = n.InnerText.Substring(0, seppos);
-                            chap_title = n.InnerText.Substring(seppos + 3).Trim();
+                            int seppos = n.NextSibling.InnerText.IndexOf(" - ");
+                            chap_num = n.NextSibling.InnerText.Substring(0, seppos);
+                            chap_title = n.NextSibling.InnerText.Substring(seppos + 3).Trim();
 
                             chap.NAME = Utils.FormatChapterName(title, group, chap_num, chap_title);
                             if(chap.NAME == "")

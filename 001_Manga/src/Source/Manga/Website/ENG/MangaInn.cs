@@ -234,9 +234,9 @@ namespace Manga.Website.ENG
                                 string num = "";
                                 string title = "";
                                 var node = doc.DocumentNode.SelectSingleNode("//select[@id='chapters']//option[@selected]");
-                                int pos = node.InnerText.IndexOf(":");
-                                string text = node.InnerText.Substring(0, pos);
-                                title = node.InnerText.Substring(pos + 1).Trim();
+                                int pos = node.NextSibling.InnerText.IndexOf(":");
+                                string text = node.NextSibling.InnerText.Substring(0, pos);
+                                title = node.NextSibling.InnerText.Substring(pos + 1).Trim();
                                 pos = text.LastIndexOf(" ");
                                 tmp = text.Substring(0, pos).Trim();
                                 num = text.Substring(pos).Trim();//chap num
