@@ -397,6 +397,7 @@ namespace Manga
             this.listViewMangaList.UseCompatibleStateImageBehavior = false;
             this.listViewMangaList.View = System.Windows.Forms.View.Details;
             this.listViewMangaList.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listViewMangaList_ItemCheck);
+            this.listViewMangaList.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listView_ItemCheckRefused);
             // 
             // columnHeader11
             // 
@@ -517,6 +518,7 @@ namespace Manga
             this.listViewSearch.UseCompatibleStateImageBehavior = false;
             this.listViewSearch.View = System.Windows.Forms.View.Details;
             this.listViewSearch.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listViewSearch_ItemCheck);
+            this.listViewSearch.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listView_ItemCheckRefused);
             // 
             // columnHeader1
             // 
@@ -637,6 +639,7 @@ namespace Manga
             this.listViewDetect.UseCompatibleStateImageBehavior = false;
             this.listViewDetect.View = System.Windows.Forms.View.Details;
             this.listViewDetect.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listViewDetect_ItemCheck);
+            this.listViewDetect.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listView_ItemCheckRefused);
             // 
             // columnHeader5
             // 
@@ -1157,6 +1160,7 @@ namespace Manga
             this.listViewPlugin.UseCompatibleStateImageBehavior = false;
             this.listViewPlugin.View = System.Windows.Forms.View.Details;
             this.listViewPlugin.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listViewPlugin_ItemCheck);
+            this.listViewPlugin.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.listView_ItemCheckRefused);
             // 
             // columnHeader16
             // 

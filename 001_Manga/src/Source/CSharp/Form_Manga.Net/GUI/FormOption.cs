@@ -590,6 +590,16 @@ namespace Manga
         #endregion
 
         #region "Event"
+        // Mono's ListView ignores e.NewValue: a tick refused by the handlers below is unticked once the event is over
+        private void listView_ItemCheckRefused(object sender, ItemCheckEventArgs e)
+        {
+            if (e.CurrentValue == CheckState.Unchecked && e.NewValue == CheckState.Unchecked)
+            {
+                ListViewItem item = ((ListView)sender).Items[e.Index];
+                BeginInvoke(new MethodInvoker(delegate { item.Checked = false; }));
+            }
+        }
+
         private void listViewMangaList_ItemCheck(object sender, ItemCheckEventArgs e)
         {
             WEB web = (WEB)listViewMangaList.Items[e.Index].Tag;
