@@ -320,7 +320,7 @@ namespace Manga
                     ArrayList list = Utils.DeserializeObjectFromFile<ArrayList>(search_path);
                     foreach (String name in list)
                     {
-                        if (Option.WEBSITE_ALLOW.Contains(name))
+                        if (Option.WEBSITE_ALLOW.Contains(name) && !Option.WEBSITE_SEARCH.Contains(name))
                         {
                             Option.WEBSITE_SEARCH.Add(name);
                         }
@@ -344,7 +344,7 @@ namespace Manga
                     ArrayList list = Utils.DeserializeObjectFromFile<ArrayList>(detect_path);
                     foreach (String name in list)
                     {
-                        if (Option.WEBSITE_ALLOW.Contains(name))
+                        if (Option.WEBSITE_ALLOW.Contains(name) && !Option.WEBSITE_DETECT.Contains(name))
                         {
                             Option.WEBSITE_DETECT.Add(name);
                         }
@@ -746,7 +746,7 @@ namespace Manga
      
                 if (Option.REMOVE_FINISH_JOB_ON_EXIT)
                 {
-                    foreach (ListViewItem item in listViewJobs.Items)
+                    foreach (ListViewItem item in new ArrayList(listViewJobs.Items))
                     {
                         Chapter chapter = (Chapter)item.Tag;
                         if (chapter.STATUS == Chapter.Status.FINISH || chapter.STATUS == Chapter.Status.FINISH_ZIP)
@@ -1984,7 +1984,7 @@ namespace Manga
                 }
                 else
                 {
-                    foreach (ListViewItem item in listViewJobs.Items)
+                    foreach (ListViewItem item in new ArrayList(listViewJobs.Items))
                     {
                         Chapter chap = (Chapter)item.Tag;
                         if (chap.STATUS.ToString() == status)
@@ -2125,7 +2125,7 @@ namespace Manga
                 if (MessageBox.Show("Do you want to delete selected?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
                     listViewJobs.BeginUpdate();
-                    foreach (ListViewItem item in listViewJobs.SelectedItems)
+                    foreach (ListViewItem item in new ArrayList(listViewJobs.SelectedItems))
                     {
                         listViewJobs.Items.Remove(item);
                     }
@@ -2300,7 +2300,7 @@ namespace Manga
                 listViewJobs.Items.Insert(dropIndex, insertItem);
             }
             foreach (ListViewItem removeItem in
-                      listViewJobs.SelectedItems)
+                      new ArrayList(listViewJobs.SelectedItems))
             {
                 listViewJobs.Items.Remove(removeItem);
             }

@@ -113,7 +113,7 @@ namespace Manga
                     listViewJobs.Items.Insert(dragIndex, insertitem);
                 }
 
-                foreach (ListViewItem removeitem in listViewJobs.SelectedItems)
+                foreach (ListViewItem removeitem in new ArrayList(listViewJobs.SelectedItems))
                 {
                     listViewJobs.Items.Remove(removeitem);
                 }
@@ -160,7 +160,7 @@ namespace Manga
 
             if (MessageBox.Show("Do you want to delete selected jobs?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
-                foreach (ListViewItem li in listViewJobs.SelectedItems)
+                foreach (ListViewItem li in new ArrayList(listViewJobs.SelectedItems))
                 {
                     Chapter c = (Chapter)li.Tag;
                     thread_pool.Remove(c);
@@ -218,7 +218,7 @@ namespace Manga
                     listViewEmail.Items.Insert(dragIndex, insertitem);
                 }
 
-                foreach (ListViewItem removeitem in listViewEmail.SelectedItems)
+                foreach (ListViewItem removeitem in new ArrayList(listViewEmail.SelectedItems))
                     listViewEmail.Items.Remove(removeitem);
 
                 email_thread_pool.Clear();
@@ -263,7 +263,7 @@ namespace Manga
 
             if (MessageBox.Show("Do you want to delete selected email jobs?", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
             {
-                foreach (ListViewItem li in listViewEmail.SelectedItems)
+                foreach (ListViewItem li in new ArrayList(listViewEmail.SelectedItems))
                 {
                     Chapter c = (Chapter)li.Tag;
                     email_thread_pool.Remove(c);
