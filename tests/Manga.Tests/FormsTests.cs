@@ -24,8 +24,8 @@ namespace Manga.Tests
         {
             if (main != null)
             {
-                main.Dispose();
                 Console.SetOut(console);
+                main.Dispose();
             }
         }
 

@@ -39,8 +39,8 @@ namespace Manga.Tests
 
         public void Dispose()
         {
-            main.Dispose();
             Console.SetOut(console);
+            main.Dispose();
             Catalogue.Reset();
         }
 
@@ -180,7 +180,11 @@ namespace Manga.Tests
             typeof(FormMain).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { m });
             FormDownload dl = null;
             Wait(() => (dl = Application.OpenForms.OfType<FormDownload>().FirstOrDefault()) != null);
+            // FormMain's own FormClosed handler runs first, on the clipboard thread: wait for it to end.
+            bool closed = false;
+            dl.FormClosed += (s, e) => closed = true;
             dl.Invoke(new Action(dl.Close));
+            Wait(() => closed);
         }
     
         // the ULTIMATE "test websites" (Ctrl+F2), run by calling it: a website chosen in SelectWebsiteForm's grouped list
