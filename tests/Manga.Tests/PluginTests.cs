@@ -60,6 +60,41 @@ namespace Manga.Tests
             Assert.Equal(new[] { 3, 4 }, info.CHAPTER.Select(c => c.IMG_LIST.Count));
         }
 
+        // a plug-in whose chapter page fails after the first new chapter
+        private class FailingSite : MangaPluginLib.Template
+        {
+            public FailingSite() : base("FailingSite", "http://failing.example", "MANGA", "ENG", "") { }
+            public override object Detect(string url) { return null; }
+            public override List<MangaPluginLib.Objects.MangaInfo> GetMangaList() { return null; }
+            public override List<MangaPluginLib.Objects.Search> Search(string keyword) { return null; }
+            public override MangaPluginLib.Objects.MangaInfo GetMangaInfo(MangaPluginLib.Objects.Search search)
+            {
+                MangaPluginLib.Objects.MangaInfo info = new MangaPluginLib.Objects.MangaInfo();
+                info.CHAPTER.Add(new MangaPluginLib.Objects.Chapter(WEBSITE_NAME, WEBSITE_URL + "/c3"));
+                info.CHAPTER.Add(new MangaPluginLib.Objects.Chapter(WEBSITE_NAME, WEBSITE_URL + "/c2"));
+                info.CHAPTER.Add(new MangaPluginLib.Objects.Chapter(WEBSITE_NAME, WEBSITE_URL + "/c1"));
+                return info;
+            }
+            public override void GetChapter(ref MangaPluginLib.Objects.Chapter chap)
+            {
+                if (chap.URL.EndsWith("/c2"))
+                {
+                    throw new System.Net.WebException("timed out");
+                }
+                chap.IMG_LIST.Add(chap.URL + "/1.jpg");
+            }
+        }
+
+        [Fact]
+        public void TemplateUpdate_FailureGivesNoChapters()
+        {
+            // a partial list would move the follow's last chapter past c2, never fetched
+            MangaPluginLib.Objects.MangaInfo info = new MangaPluginLib.Objects.MangaInfo();
+            info.URL_LAST_CHAPTER = "http://failing.example/c1";
+            new FailingSite().GetUpdateManga(ref info);
+            Assert.Empty(info.CHAPTER);
+        }
+
         [Theory]
         [InlineData("BATOTO", null)]           // a built-in website
         [InlineData("MangaShelf", "OtherSite")] // the LIMITED version takes one plug-in

@@ -43,6 +43,7 @@ namespace MangaPluginLib
             } catch (Exception ex)
             {
                 Console.WriteLine("GetUpdateManga():" + ex.Message + ":" + ex.StackTrace);
+                info.CHAPTER.Clear();
             }
 
         }

@@ -23,14 +23,14 @@ namespace MangaPluginLib
                     proxy.Credentials = new System.Net.NetworkCredential(proxy_user, proxy_password);
                     req.Proxy = proxy;
                 }
-                System.Net.WebResponse response = req.GetResponse();
-                System.IO.Stream stream = response.GetResponseStream();
-                System.IO.StreamReader reader = new System.IO.StreamReader(stream);
-                r = reader.ReadToEnd();
-                if (r == null)
-                    r = "";
-                reader.Close();
-                stream.Close();
+                using (System.Net.WebResponse response = req.GetResponse())
+                using (System.IO.Stream stream = response.GetResponseStream())
+                using (System.IO.StreamReader reader = new System.IO.StreamReader(stream))
+                {
+                    r = reader.ReadToEnd();
+                    if (r == null)
+                        r = "";
+                }
 
             }
             catch (Exception ex)
