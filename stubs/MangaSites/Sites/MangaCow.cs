@@ -52,7 +52,7 @@ namespace MangaSites
             }
             ChapterEntry chapter = entry.Chapters.FirstOrDefault(x => x.Number == m.Groups[2].Value);
             int pg = m.Groups[3].Success ? int.Parse(m.Groups[3].Value) : 1;
-            if (chapter == null || pg < 1 || pg > chapter.Pages)
+            if (chapter == null || pg < 1 || pg > Math.Max(1, chapter.Pages))
             {
                 return Reply.NotFound();
             }
@@ -94,14 +94,18 @@ namespace MangaSites
             StringBuilder sb = new StringBuilder();
             sb.Append("<h1 class=\"ttl\">" + Enc(m.Name) + "</h1>\n");
             sb.Append("<div class=\"mng_ifo\">\n<div class=\"cvr_ara\"><img src=\"" + Root + "wp-content/manga/" + m.Id + "/cover.jpg\" alt=\"" + Enc(m.Name) + "\" /></div>\n");
-            // paragraphs: 1 summary, 2 author, 3 artist, 4 category, 7 status
-            sb.Append("<div class=\"det\">\n<p>" + Enc(m.Description) + "</p>\n");
-            sb.Append("<p><b>Author:</b> " + Enc(m.Author) + "</p>\n");
-            sb.Append("<p><b>Artist:</b> " + Enc(m.Artist) + "</p>\n");
-            sb.Append("<p><b>Category:</b> " + string.Join(", ", m.Genres.Select(Enc)) + "</p>\n");
-            sb.Append("<p><b>Alternative Name:</b> " + Enc(m.AltName) + "</p>\n");
-            sb.Append("<p><b>Type:</b> " + Enc(m.Type) + "</p>\n");
-            sb.Append("<p><b>Status:</b> " + Enc(m.Status) + "</p>\n</div>\n</div>\n");
+            // paragraphs: 1 summary, 2 author, 3 artist, 4 category, 7 status; a manga whose summary is not written yet has no details block
+            if (m.Description != "")
+            {
+                sb.Append("<div class=\"det\">\n<p>" + Enc(m.Description) + "</p>\n");
+                sb.Append("<p><b>Author:</b> " + Enc(m.Author) + "</p>\n");
+                sb.Append("<p><b>Artist:</b> " + Enc(m.Artist) + "</p>\n");
+                sb.Append("<p><b>Category:</b> " + string.Join(", ", m.Genres.Select(Enc)) + "</p>\n");
+                sb.Append("<p><b>Alternative Name:</b> " + Enc(m.AltName) + "</p>\n");
+                sb.Append("<p><b>Type:</b> " + Enc(m.Type) + "</p>\n");
+                sb.Append("<p><b>Status:</b> " + Enc(m.Status) + "</p>\n</div>\n");
+            }
+            sb.Append("</div>\n");
             sb.Append("<ul class=\"lst\">\n");
             foreach (ChapterEntry c in Enumerable.Reverse(m.Chapters))
             {
@@ -136,7 +140,8 @@ namespace MangaSites
             // the page list is shown above and below the picture
             sb.Append(PageSelect(m, c, page) + "</div>\n");
             string next = page < c.Pages ? ChapterUrl(m, c) + (page + 1) + "/" : MangaUrl(m);
-            sb.Append("<div class=\"prw\"><a href=\"" + next + "\"><img src=\"" + Root + "wp-content/manga/" + m.Id + "/" + c.Number + "/" + page + ".jpg\" alt=\"" + Enc(m.Name + " " + c.Number + " - Page " + page) + "\" /></a></div>\n");
+            // a chapter taken down (no pages) shows a notice in place of the picture
+            sb.Append(c.Pages == 0 ? "<div class=\"prw\"><p>This chapter has been taken down.</p></div>\n" : "<div class=\"prw\"><a href=\"" + next + "\"><img src=\"" + Root + "wp-content/manga/" + m.Id + "/" + c.Number + "/" + page + ".jpg\" alt=\"" + Enc(m.Name + " " + c.Number + " - Page " + page) + "\" /></a></div>\n");
             sb.Append("<div class=\"wpm_nav\">\n" + PageSelect(m, c, page) + "</div>");
             return Reply.Html(Page(m.Name + " " + c.Number + " - Page " + page, sb.ToString()));
         }

@@ -48,7 +48,7 @@ namespace MangaSites
             // /en-manga/<id>/<number>/ and /en-manga/<id>/<number>/<page>[/]
             ChapterEntry c = manga.Chapters.FirstOrDefault(x => x.Number == p[2]);
             int pg = 1;
-            if (c == null || p.Length > 4 || (p.Length == 4 && !int.TryParse(p[3], out pg)) || pg < 1 || pg > c.Pages)
+            if (c == null || p.Length > 4 || (p.Length == 4 && !int.TryParse(p[3], out pg)) || pg < 1 || pg > Math.Max(1, c.Pages))
             {
                 return Reply.NotFound();
             }
@@ -122,7 +122,8 @@ namespace MangaSites
             // the second div of rightContent is the details box; each part ends with <br><br>
             sb.Append("<div id=\"rightContent\">\n<div class=\"rightBox\"><div class=\"mangaImage2\"><img src=\"").Append(Cdn).Append(m.Id).Append("/cover.jpg\" alt=\"").Append(Enc(m.Name)).Append("\"></div></div>\n");
             sb.Append("<div class=\"rightBox\">");
-            sb.Append("<h4>Alternative name(s)</h4>").Append(Enc(m.AltName)).Append("<br><br>");
+            // no alternative names: no label
+            sb.Append(m.AltName == "" ? "" : "<h4>Alternative name(s)</h4>" + Enc(m.AltName) + "<br><br>");
             sb.Append("<h4>Rating</h4>4.7/5<br><br>");
             sb.Append("<h4>Author</h4><a href=\"/en-directory/?author=").Append(HttpUtility.UrlEncode(m.Author)).Append("\">").Append(Enc(m.Author)).Append("</a><br><br>");
             sb.Append("<h4>Artist</h4><a href=\"/en-directory/?artist=").Append(HttpUtility.UrlEncode(m.Artist)).Append("\">").Append(Enc(m.Artist)).Append("</a><br><br>");
@@ -148,14 +149,21 @@ namespace MangaSites
             StringBuilder sb = new StringBuilder(Head(m.Name + " " + c.Number));
             // ChildNodes of top: [5] the manga link, [6] " » <number>"
             sb.Append("<div id=\"top\">\n<a href=\"/\">Manga Eden</a> » <a href=\"/en-directory/\">English Manga</a> » <a href=\"/en-manga/").Append(m.Id).Append("/\">").Append(Enc(m.Name)).Append("</a> » ").Append(Enc(c.Number)).Append("\n</div>\n");
-            // the links of pagination: previous, one per page, next
-            sb.Append("<div class=\"pagination \"><a class=\"prev\" href=\"").Append(dir).Append(Math.Max(1, page - 1)).Append("/\">«</a>");
-            for (int i = 1; i <= c.Pages; i++)
+            // the links of pagination: previous, one per page, next; a chapter of one page has none
+            if (c.Pages > 1)
             {
-                sb.Append("<a href=\"").Append(dir).Append(i).Append("/\"").Append(i == page ? " class=\"selected\"" : "").Append(">").Append(i).Append("</a>");
+                sb.Append("<div class=\"pagination \"><a class=\"prev\" href=\"").Append(dir).Append(Math.Max(1, page - 1)).Append("/\">«</a>");
+                for (int i = 1; i <= c.Pages; i++)
+                {
+                    sb.Append("<a href=\"").Append(dir).Append(i).Append("/\"").Append(i == page ? " class=\"selected\"" : "").Append(">").Append(i).Append("</a>");
+                }
+                sb.Append("<a class=\"next\" href=\"").Append(dir).Append(Math.Min(c.Pages, page + 1)).Append("/\">»</a></div>\n");
             }
-            sb.Append("<a class=\"next\" href=\"").Append(dir).Append(Math.Min(c.Pages, page + 1)).Append("/\">»</a></div>\n");
-            sb.Append("<div id=\"mainImgC\"><a href=\"").Append(dir).Append(Math.Min(c.Pages, page + 1)).Append("/\"><img id=\"mainImg\" src=\"").Append(Cdn).Append(m.Id).Append("/").Append(c.Number).Append("/").Append(page).Append(".jpg\" alt=\"").Append(Enc(m.Name)).Append("\"></a></div>\n");
+            // a chapter taken down (no pages) has no picture
+            if (c.Pages > 0)
+            {
+                sb.Append("<div id=\"mainImgC\"><a href=\"").Append(dir).Append(Math.Min(c.Pages, page + 1)).Append("/\"><img id=\"mainImg\" src=\"").Append(Cdn).Append(m.Id).Append("/").Append(c.Number).Append("/").Append(page).Append(".jpg\" alt=\"").Append(Enc(m.Name)).Append("\"></a></div>\n");
+            }
             sb.Append("</body>\n</html>");
             return Reply.Html(sb.ToString());
         }

@@ -55,7 +55,7 @@ namespace MangaSites
                 MangaEntry manga = Catalogue.Find(m.Groups[1].Value);
                 int ci = manga.Chapters.FindIndex(x => x.Number == m.Groups[2].Value);
                 int page = m.Groups[3].Success ? int.Parse(m.Groups[3].Value) : 1;
-                if (ci < 0 || page < 1 || page > manga.Chapters[ci].Pages)
+                if (ci < 0 || page < 1 || page > Math.Max(1, manga.Chapters[ci].Pages))
                 {
                     return Reply.NotFound();
                 }
@@ -151,7 +151,8 @@ namespace MangaSites
                 sb.Append("<option value=\"" + url + (i > 1 ? "/" + i : "") + "\"" + (i == page ? " selected=\"selected\"" : "") + ">" + i + "</option>\n");
             }
             sb.Append("</select> of " + c.Pages + "\n</div>\n</div>\n</div>\n");
-            sb.Append("<div id=\"imgholder\">\n<a href=\"" + next + "\"><img id=\"img\" width=\"800\" height=\"1200\" src=\"http://i1.mangareader.net/" + manga.Id + "/" + c.Number + "/"
+            // a chapter taken down (no pages) shows a notice in place of the picture
+            sb.Append(c.Pages == 0 ? "<div id=\"imgholder\">\n<p>This chapter has been taken down.</p>\n</div>" : "<div id=\"imgholder\">\n<a href=\"" + next + "\"><img id=\"img\" width=\"800\" height=\"1200\" src=\"http://i1.mangareader.net/" + manga.Id + "/" + c.Number + "/"
                 + manga.Id + "-" + (PageBase(manga, c) + page) + ".jpg\" alt=\"" + Enc(manga.Name + " " + c.Number + " - Page " + page) + "\" name=\"img\" /></a>\n</div>");
             return Page(manga.Name + " " + c.Number + " - Read " + manga.Name + " Chapter " + c.Number + " Online - Page " + page, sb.ToString());
         }

@@ -133,7 +133,7 @@ namespace Manga.Website.ENG
                 }
 
                 HtmlNodeCollection nodes = doc.DocumentNode.SelectNodes("//div[@id='mangaproperties']//tr");
-                if (nodes != null)
+                if (nodes != null && nodes.Count > 7)
                 {
                     info.NAME = nodes[0].ChildNodes[3].InnerText.Trim();
                     info.ALT_NAME = nodes[1].ChildNodes[3].InnerText.Trim();
@@ -150,20 +150,23 @@ namespace Manga.Website.ENG
                 }
 
                 HtmlNodeCollection nodes2 = doc.DocumentNode.SelectNodes("//table[@id='listing']//tr[not(@class)]");
-                foreach (HtmlNode node in nodes2)
+                if (nodes2 != null)
                 {
+                    foreach (HtmlNode node in nodes2)
                     {
-                        Chapter chap = new Chapter();
-                        chap.TITLE = HttpUtility.HtmlDecode(node.ChildNodes[1].InnerText).Trim();
-                        chap.URL = WEBSITE_URL + node.ChildNodes[1].ChildNodes[3].Attributes["href"].Value;
-                        chap.URL_DIRECT = "";
-                        chap.LANGUAGE = LANGUAGE.ToString();
-                        chap.GROUP = WEBSITE_NAME;
-                        chap.CONTRIBUTOR = WEBSITE_NAME;
-                        chap.DATE = HttpUtility.HtmlDecode(node.ChildNodes[3].InnerText).Trim();
-                        chap.WEBSITE = WEBSITE_NAME;
+                        {
+                            Chapter chap = new Chapter();
+                            chap.TITLE = HttpUtility.HtmlDecode(node.ChildNodes[1].InnerText).Trim();
+                            chap.URL = WEBSITE_URL + node.ChildNodes[1].ChildNodes[3].Attributes["href"].Value;
+                            chap.URL_DIRECT = "";
+                            chap.LANGUAGE = LANGUAGE.ToString();
+                            chap.GROUP = WEBSITE_NAME;
+                            chap.CONTRIBUTOR = WEBSITE_NAME;
+                            chap.DATE = HttpUtility.HtmlDecode(node.ChildNodes[3].InnerText).Trim();
+                            chap.WEBSITE = WEBSITE_NAME;
 
-                        info.CHAPTER.Add(chap);
+                            info.CHAPTER.Add(chap);
+                        }
                     }
                 }
 
@@ -255,6 +258,8 @@ namespace Manga.Website.ENG
             catch (Exception ex)
             {
                 Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace);
+                chap.ERR_MSG = ex.Message;
+                chap.IMG_LIST.Clear();
             }
         }
 

@@ -153,46 +153,52 @@ namespace Manga.Website.ENG
 
                 int x = 1;
                 HtmlNodeCollection nc = doc.DocumentNode.SelectNodes("//div[@class='mng_ifo']/div[@class='det']//p");
-                foreach (HtmlNode n2 in nc)
+                if (nc != null)
                 {
-                    if (x == 1)
+                    foreach (HtmlNode n2 in nc)
                     {
-                        result.DESCRIPTION = HttpUtility.HtmlDecode(n2.InnerText).Trim();
-                    }
-                    else if (x == 2)
-                    {
-                        result.AUTHOR = HttpUtility.HtmlDecode(n2.InnerText).Replace("Author:", "").Trim();
-                    }
-                    else if (x == 3)
-                    {
-                        result.ARTIST = HttpUtility.HtmlDecode(n2.InnerText).Replace("Artist:", "").Trim();
-                    }
-                    else if (x == 4)
-                    {
-                        result.GENRES = HttpUtility.HtmlDecode(n2.InnerText).Replace("Category:", "").Trim();
-                    }
-                    else if (x == 7)
-                    {
-                        result.STATUS = HttpUtility.HtmlDecode(n2.InnerText).Replace("Status:", "").Trim();
-                    }
+                        if (x == 1)
+                        {
+                            result.DESCRIPTION = HttpUtility.HtmlDecode(n2.InnerText).Trim();
+                        }
+                        else if (x == 2)
+                        {
+                            result.AUTHOR = HttpUtility.HtmlDecode(n2.InnerText).Replace("Author:", "").Trim();
+                        }
+                        else if (x == 3)
+                        {
+                            result.ARTIST = HttpUtility.HtmlDecode(n2.InnerText).Replace("Artist:", "").Trim();
+                        }
+                        else if (x == 4)
+                        {
+                            result.GENRES = HttpUtility.HtmlDecode(n2.InnerText).Replace("Category:", "").Trim();
+                        }
+                        else if (x == 7)
+                        {
+                            result.STATUS = HttpUtility.HtmlDecode(n2.InnerText).Replace("Status:", "").Trim();
+                        }
 
-                    x++;
+                        x++;
+                    }
                 }
 
                 nc = doc.DocumentNode.SelectNodes("//ul[@class='lst']//a");
-                foreach (HtmlNode n2 in nc)
+                if (nc != null)
                 {
+                    foreach (HtmlNode n2 in nc)
+                    {
 
-                    Chapter chapter = new Chapter();
-                    chapter.TITLE = HttpUtility.HtmlDecode(n2.Attributes["title"].Value);
-                    chapter.URL = n2.Attributes["href"].Value;
-                    chapter.LANGUAGE = LANGUAGE.ToString();
-                    chapter.GROUP = WEBSITE_NAME;
-                    chapter.CONTRIBUTOR = WEBSITE_NAME;
-                    chapter.DATE = n2.ChildNodes[3].InnerText;
-                    chapter.WEBSITE = WEBSITE_NAME;
+                        Chapter chapter = new Chapter();
+                        chapter.TITLE = HttpUtility.HtmlDecode(n2.Attributes["title"].Value);
+                        chapter.URL = n2.Attributes["href"].Value;
+                        chapter.LANGUAGE = LANGUAGE.ToString();
+                        chapter.GROUP = WEBSITE_NAME;
+                        chapter.CONTRIBUTOR = WEBSITE_NAME;
+                        chapter.DATE = n2.ChildNodes[3].InnerText;
+                        chapter.WEBSITE = WEBSITE_NAME;
 
-                    result.CHAPTER.Add(chapter);
+                        result.CHAPTER.Add(chapter);
+                    }
                 }
 
 
@@ -200,6 +206,7 @@ namespace Manga.Website.ENG
             catch (Exception ex)
             {
                 Console.WriteLine("GetMangaInfo():" + ex.Message + ":" + ex.StackTrace);
+                throw;
             }
             return result;
         }
@@ -302,6 +309,8 @@ namespace Manga.Website.ENG
             catch (Exception ex)
             {
                 Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace);
+                chap.ERR_MSG = ex.Message;
+                chap.IMG_LIST.Clear();
             }
         }
 

@@ -207,72 +207,82 @@ namespace Manga.Website.ENG
                 }
 
                 HtmlNodeCollection nc = doc.DocumentNode.SelectNodes("//div[@class='rightBox' and position()=2]");
-                foreach (HtmlNode n2 in nc)
+                if (nc != null)
                 {
-                    n2.InnerHtml = n2.InnerHtml.Replace("<br>", ", ").Replace(", , ", "");
-                    string info = n2.InnerText;
-                    int alt_name_pos = info.IndexOf("Alternative name(s)");
-                    int rating_pos = info.IndexOf("Rating");
-
-                    int alt_name_start = alt_name_pos + "Alternative name(s)".Length;
-                    result.ALT_NAME = HttpUtility.HtmlDecode(info.Substring(alt_name_start, (rating_pos - alt_name_start))).Trim();
-
-                    int author_pos = info.IndexOf("Author");
-                    int artist_pos = info.IndexOf("Artist");
-
-                    int author_start = author_pos + "Author".Length;
-                    result.AUTHOR = info.Substring(author_start, (artist_pos - author_start)).Trim();
-
-                    int artist_pos2 = info.IndexOf("Artist");
-                    int geners_pos = info.IndexOf("Genres");
-
-                    int artist_start = artist_pos2 + "Artist".Length;
-                    result.ARTIST = info.Substring(artist_start, (geners_pos - artist_start)).Trim();
-
-                    int geners_pos2 = info.IndexOf("Genres");
-                    int type_pos = info.IndexOf("Type");
-
-                    int geners_start = geners_pos2 + "Genres".Length;
-                    result.GENRES = info.Substring(geners_start, (type_pos - geners_start)).Trim();
-
-                    int type_pos2 = info.IndexOf("Type");
-                    int status_pos = info.IndexOf("Status");
-
-                    int type_start = type_pos2 + "Type".Length;
-                    result.TYPE = info.Substring(type_start, (status_pos - type_start)).Trim();
-
-                    int status_pos2 = info.IndexOf("Status");
-                    int avg_release_pos = info.IndexOf("Average Release Time");
-
-                    int status_start = status_pos2 + "Status".Length;
-                    if (avg_release_pos != -1)
+                    foreach (HtmlNode n2 in nc)
                     {
-                        result.STATUS = info.Substring(status_start, (avg_release_pos - status_start)).Trim();
-                    }
-                    else
-                    {
-                        result.STATUS = info.Substring(status_start).Replace(",", "").Replace("\n", "").Trim();
+                        n2.InnerHtml = n2.InnerHtml.Replace("<br>", ", ").Replace(", , ", "");
+                        string info = n2.InnerText;
+                        int alt_name_pos = info.IndexOf("Alternative name(s)");
+                        int rating_pos = info.IndexOf("Rating");
+
+                        int alt_name_start = alt_name_pos + "Alternative name(s)".Length;
+                        if (alt_name_pos != -1)
+                        {
+                            result.ALT_NAME = HttpUtility.HtmlDecode(info.Substring(alt_name_start, (rating_pos - alt_name_start))).Trim();
+                        }
+
+                        int author_pos = info.IndexOf("Author");
+                        int artist_pos = info.IndexOf("Artist");
+
+                        int author_start = author_pos + "Author".Length;
+                        result.AUTHOR = info.Substring(author_start, (artist_pos - author_start)).Trim();
+
+                        int artist_pos2 = info.IndexOf("Artist");
+                        int geners_pos = info.IndexOf("Genres");
+
+                        int artist_start = artist_pos2 + "Artist".Length;
+                        result.ARTIST = info.Substring(artist_start, (geners_pos - artist_start)).Trim();
+
+                        int geners_pos2 = info.IndexOf("Genres");
+                        int type_pos = info.IndexOf("Type");
+
+                        int geners_start = geners_pos2 + "Genres".Length;
+                        result.GENRES = info.Substring(geners_start, (type_pos - geners_start)).Trim();
+
+                        int type_pos2 = info.IndexOf("Type");
+                        int status_pos = info.IndexOf("Status");
+
+                        int type_start = type_pos2 + "Type".Length;
+                        result.TYPE = info.Substring(type_start, (status_pos - type_start)).Trim();
+
+                        int status_pos2 = info.IndexOf("Status");
+                        int avg_release_pos = info.IndexOf("Average Release Time");
+
+                        int status_start = status_pos2 + "Status".Length;
+                        if (avg_release_pos != -1)
+                        {
+                            result.STATUS = info.Substring(status_start, (avg_release_pos - status_start)).Trim();
+                        }
+                        else
+                        {
+                            result.STATUS = info.Substring(status_start).Replace(",", "").Replace("\n", "").Trim();
+                        }
                     }
                 }
 
                 nc = doc.DocumentNode.SelectNodes("//div[@id='leftContent']/table[not(@id)]/tbody//tr");
-                foreach (HtmlNode n2 in nc)
+                if (nc != null)
                 {
-                    Chapter chapter = new Chapter();
-                    chapter.TITLE = HttpUtility.HtmlDecode(n2.ChildNodes[1].ChildNodes[1].InnerText).Trim();
-                    chapter.URL = WEBSITE_URL + n2.ChildNodes[1].ChildNodes[1].Attributes["href"].Value;
-                    chapter.LANGUAGE = LANGUAGE.ToString();
-                    chapter.GROUP = n2.ChildNodes[3].InnerText;
-                    chapter.CONTRIBUTOR = n2.ChildNodes[5].InnerText;
-                    chapter.DATE = n2.ChildNodes[7].InnerText;
-                    chapter.WEBSITE = WEBSITE_NAME;
+                    foreach (HtmlNode n2 in nc)
+                    {
+                        Chapter chapter = new Chapter();
+                        chapter.TITLE = HttpUtility.HtmlDecode(n2.ChildNodes[1].ChildNodes[1].InnerText).Trim();
+                        chapter.URL = WEBSITE_URL + n2.ChildNodes[1].ChildNodes[1].Attributes["href"].Value;
+                        chapter.LANGUAGE = LANGUAGE.ToString();
+                        chapter.GROUP = n2.ChildNodes[3].InnerText;
+                        chapter.CONTRIBUTOR = n2.ChildNodes[5].InnerText;
+                        chapter.DATE = n2.ChildNodes[7].InnerText;
+                        chapter.WEBSITE = WEBSITE_NAME;
 
-                    result.CHAPTER.Add(chapter);
+                        result.CHAPTER.Add(chapter);
+                    }
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine("GetMangaInfo():" + ex.Message + ":" + ex.StackTrace);
+                throw;
             }
             return result;
         }
@@ -310,7 +320,10 @@ namespace Manga.Website.ENG
                     if(page_total == 0)
                     {
                         HtmlNodeCollection nc = doc.DocumentNode.SelectNodes("//div[@class='pagination ']//a");
-                        page_total = nc.Count - 2;
+                        if (nc != null)
+                        {
+                            page_total = nc.Count - 2;
+                        }
                     }
 
                     try
@@ -359,6 +372,8 @@ namespace Manga.Website.ENG
             catch (Exception ex)
             {
                 Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace);
+                chap.ERR_MSG = ex.Message;
+                chap.IMG_LIST.Clear();
             }
         }
     
