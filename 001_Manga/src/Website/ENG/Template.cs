@@ -125,22 +125,25 @@ namespace Manga.Website
                 doc.LoadHtml(html);
 
                 HtmlNodeCollection divData = doc.DocumentNode.SelectNodes("//table[@id='manga_details_container']//div[@class='subtext']");
-                foreach (HtmlNode val in divData)
+                if (divData != null)
                 {
-                    string text =HttpUtility.HtmlDecode( val.InnerText);
-                    if (mode == 1)
+                    foreach (HtmlNode val in divData)
                     {
-                        info.NAME = text.Trim();
+                        string text =HttpUtility.HtmlDecode( val.InnerText);
+                        if (mode == 1)
+                        {
+                            info.NAME = text.Trim();
+                        }
+                        else if (mode == 3)
+                        {
+                            info.GENRES = text.Trim();
+                        }
+                        else if (mode == 4)
+                        {
+                            info.ARTIST = text;
+                        }
+                        mode++;
                     }
-                    else if (mode == 3)
-                    {
-                        info.GENRES = text.Trim();
-                    }
-                    else if (mode == 4)
-                    {
-                        info.ARTIST = text;
-                    }
-                    mode++;
                 }
                 divData = doc.DocumentNode.SelectNodes("//div[@class='serie_description subtext']");
 
