@@ -249,6 +249,8 @@ namespace Manga.Website.ENG
             catch (Exception ex)
             {
                 Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace);
+                chap.ERR_MSG = ex.Message;
+                chap.IMG_LIST.Clear();
             }
         }
 

@@ -51,6 +51,7 @@ namespace Manga.Website.ENG
             {
                 using (System.IO.Stream file = System.IO.File.Create(filename))
                     cropImage.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
+                cropImage.Dispose();
                 return true;
             }
             return false;
@@ -273,8 +274,8 @@ namespace Manga.Website.ENG
                         try
                         {
                             string[] s = URL.Split('/');
-                            number = s[5].TrimStart('v');
-                            name = s[6].TrimStart('c');
+                            number = s.Length == 8 ? s[5].TrimStart('v') : "";
+                            name = s[s.Length - 2].TrimStart('c');
 
                             HtmlNode hNode2 = hDoc.DocumentNode.SelectSingleNode("//div[@id='series']//a");
 
@@ -308,6 +309,8 @@ namespace Manga.Website.ENG
             catch (Exception e)
             {
                 Console.WriteLine("GetChapter():" + e.Message + ":" + e.StackTrace);
+                chap.ERR_MSG = e.Message;
+                chap.IMG_LIST.Clear();
             }
         }
 

@@ -118,6 +118,10 @@ namespace MangaSites
 
         private static string PageSelect(MangaEntry m, ChapterEntry c, int page)
         {
+            if (c.Pages == 1)
+            {
+                return ""; // a one-page chapter has no page list
+            }
             StringBuilder sb = new StringBuilder("<select id=\"pages\" onchange=\"window.location=this.value;\">\n");
             for (int i = 1; i <= c.Pages; i++)
             {

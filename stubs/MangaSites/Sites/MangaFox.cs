@@ -174,6 +174,10 @@ namespace MangaSites
                 select.Append("<option value=\"" + i + "\"" + (i == page ? " selected=\"selected\"" : "") + ">" + i + "</option>\n");
             }
             select.Append("<option value=\"0\">Comments</option>\n</select>");
+            if (c.Pages == 1)
+            {
+                select.Clear(); // a one-page chapter has no page list
+            }
             string next = page < c.Pages ? url + (page + 1) + ".html"
                 : ci + 1 < manga.Chapters.Count ? ChapterUrl(manga, manga.Chapters[ci + 1]) + "1.html" : MangaUrl(manga);
             StringBuilder sb = new StringBuilder();

@@ -130,12 +130,17 @@ namespace MangaSites
             {
                 sb.Append("<option value=\"" + ChapterUrl(m, x) + "\"" + (x == c ? " selected=\"selected\"" : "") + ">" + Enc(m.Name + " " + x.Number + ": " + x.Title) + "</option>\n");
             }
-            sb.Append("</select>\n<select id=\"cmbpages\" onchange=\"window.location=this.value;\">\n");
-            for (int i = 1; i <= c.Pages; i++)
-            {
-                sb.Append("<option value=\"" + ChapterUrl(m, c) + "/page_" + i + "\"" + (i == page ? " selected=\"selected\"" : "") + ">" + i + "</option>\n");
-            }
             sb.Append("</select>\n");
+            // a one-page chapter has no page list
+            if (c.Pages > 1)
+            {
+                sb.Append("<select id=\"cmbpages\" onchange=\"window.location=this.value;\">\n");
+                for (int i = 1; i <= c.Pages; i++)
+                {
+                    sb.Append("<option value=\"" + ChapterUrl(m, c) + "/page_" + i + "\"" + (i == page ? " selected=\"selected\"" : "") + ">" + i + "</option>\n");
+                }
+                sb.Append("</select>\n");
+            }
             string next = page < c.Pages ? ChapterUrl(m, c) + "/page_" + (page + 1) : MangaUrl(m);
             sb.Append("<div id=\"divImage\"><a href=\"" + next + "\"><img id=\"imgPage\" src=\"" + Root + "/mangas/" + m.Id + "/" + c.Number + "/" + page + ".jpg\" alt=\"" + Enc(m.Name + " " + c.Number) + "\" /></a></div>\n</div>");
             return Reply.Html(Page(m.Name + " " + c.Number + " - Page " + page, sb.ToString()));

@@ -128,12 +128,17 @@ namespace MangaSites
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("<div id=\"TopPanel\"><a href=\"" + SeriePath(m) + "\" title=\"Series: " + Enc(m.Name) + "\">" + Enc(m.Name + " " + c.Number) + "</a>\n");
-            sb.Append("<select id=\"pages\" onchange=\"window.location=this.value;\">\n");
-            for (int i = 1; i <= c.Pages; i++)
+            // a one-page chapter has no page list
+            if (c.Pages > 1)
             {
-                sb.Append("<option value=\"" + ChapterPath(m, c) + i + "\"" + (i == page ? " selected=\"selected\"" : "") + ">" + i + "</option>\n");
+                sb.Append("<select id=\"pages\" onchange=\"window.location=this.value;\">\n");
+                for (int i = 1; i <= c.Pages; i++)
+                {
+                    sb.Append("<option value=\"" + ChapterPath(m, c) + i + "\"" + (i == page ? " selected=\"selected\"" : "") + ">" + i + "</option>\n");
+                }
+                sb.Append("</select>\n");
             }
-            sb.Append("</select>\n</div>\n");
+            sb.Append("</div>\n");
             string next = page < c.Pages ? ChapterPath(m, c) + (page + 1) : SeriePath(m);
             sb.Append("<div id=\"LeftPanel\"><img src=\"/images/logo.gif\" alt=\"\" />\n<a href=\"" + next + "\"><img src=\"" + Img + "/" + m.Id + "/" + c.Number + "/" + page + ".jpg\" alt=\""
                 + Enc(m.Name + " " + c.Number + " - Page " + page) + "\" /></a></div>");

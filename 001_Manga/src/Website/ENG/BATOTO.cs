@@ -67,6 +67,7 @@ namespace Manga.Website.ENG
                         System.Threading.Thread.Sleep(3000);
                         continue;
                     }
+                    MAX_RETRY = 0;
 
 
                     HtmlDocument doc = new HtmlDocument();
@@ -77,16 +78,23 @@ namespace Manga.Website.ENG
                     {
                         foreach (HtmlNode d in mangaList)
                         {
-                            MangaInfo info = new Objects.MangaInfo();
-                            info.WEBSITE = WEBSITE_NAME;
-                            info.NAME = HttpUtility.HtmlDecode(d.ChildNodes[1].InnerText).Trim();
-                            info.TOTAL_CHAPTER = "";
-                            info.URL = d.ChildNodes[1].ChildNodes[0].ChildNodes[0].Attributes["href"].Value;
-                            info.TYPE = "Manga";
-                            info.DESCRIPTION = HttpUtility.HtmlDecode(d.ChildNodes[3].InnerText).Trim() +", ";
-                            info.DESCRIPTION += HttpUtility.HtmlDecode(d.ChildNodes[11].InnerText).Trim();
+                            try
+                            {
+                                MangaInfo info = new Objects.MangaInfo();
+                                info.WEBSITE = WEBSITE_NAME;
+                                info.NAME = HttpUtility.HtmlDecode(d.ChildNodes[1].InnerText).Trim();
+                                info.TOTAL_CHAPTER = "";
+                                info.URL = d.ChildNodes[1].ChildNodes[0].ChildNodes[0].Attributes["href"].Value;
+                                info.TYPE = "Manga";
+                                info.DESCRIPTION = HttpUtility.HtmlDecode(d.ChildNodes[3].InnerText).Trim() +", ";
+                                info.DESCRIPTION += HttpUtility.HtmlDecode(d.ChildNodes[11].InnerText).Trim();
 
-                            listManga.Add(info);
+                                listManga.Add(info);
+                            }
+                            catch
+                            {
+                                continue;
+                            }
                         }
                     }
 
@@ -375,6 +383,8 @@ namespace Manga.Website.ENG
             catch (Exception ex)
             {
                 Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace);
+                chap.ERR_MSG = ex.Message;
+                chap.IMG_LIST.Clear();
             }
             return;
         }

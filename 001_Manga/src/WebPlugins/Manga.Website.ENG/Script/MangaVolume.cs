@@ -315,7 +315,7 @@ namespace Manga.Website.ENG
                 }
             }
             catch (Exception ex)
-            { Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace); }
+            { Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace); chap.ERR_MSG = ex.Message; chap.IMG_LIST.Clear(); }
         }
 
         /******************************************

@@ -129,30 +129,33 @@ namespace Manga.Website.ENG
                 //get manga infomation
                 int x = 1;
                 var nodes = doc.DocumentNode.SelectNodes("//table[@class='MOWTable']//td");
-                foreach (var node1 in nodes)
+                if (nodes != null)
                 {
-                    switch (x)
+                    foreach (var node1 in nodes)
                     {
-                        case 2:
-                            info.ALT_NAME = HttpUtility.HtmlDecode(node1.InnerText).Trim();
-                            break;
-                        case 6:
-                            info.STATUS = HttpUtility.HtmlDecode(node1.InnerText).Trim();
-                            break;
-                        case 8:
-                            info.AUTHOR = HttpUtility.HtmlDecode(node1.InnerText).Trim();
-                            break;
-                        case 10:
-                            info.ARTIST = HttpUtility.HtmlDecode(node1.InnerText).Trim();
-                            break;
-                        case 12:
-                            info.GENRES = HttpUtility.HtmlDecode(node1.InnerText).Trim();
-                            break;
-                        case 14:
-                            info.TYPE = HttpUtility.HtmlDecode(node1.InnerText).Trim();
-                            break;
+                        switch (x)
+                        {
+                            case 2:
+                                info.ALT_NAME = HttpUtility.HtmlDecode(node1.InnerText).Trim();
+                                break;
+                            case 6:
+                                info.STATUS = HttpUtility.HtmlDecode(node1.InnerText).Trim();
+                                break;
+                            case 8:
+                                info.AUTHOR = HttpUtility.HtmlDecode(node1.InnerText).Trim();
+                                break;
+                            case 10:
+                                info.ARTIST = HttpUtility.HtmlDecode(node1.InnerText).Trim();
+                                break;
+                            case 12:
+                                info.GENRES = HttpUtility.HtmlDecode(node1.InnerText).Trim();
+                                break;
+                            case 14:
+                                info.TYPE = HttpUtility.HtmlDecode(node1.InnerText).Trim();
+                                break;
+                        }
+                        x++;
                     }
-                    x++;
                 }
 
                 //get summary
@@ -268,7 +271,7 @@ namespace Manga.Website.ENG
                     }
                 }
             }
-            catch (Exception ex) { Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace); }
+            catch (Exception ex) { Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace); chap.ERR_MSG = ex.Message; chap.IMG_LIST.Clear(); }
         }
 
         public static void GetUpdateManga(ref MangaInfo info)

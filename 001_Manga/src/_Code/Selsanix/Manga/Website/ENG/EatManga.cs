@@ -236,6 +236,8 @@ namespace Manga.Website.ENG
             catch (Exception e)
             {
                 Console.WriteLine("GetChapter():" + e.Message + ":" + e.StackTrace);
+                chap.ERR_MSG = e.Message;
+                chap.IMG_LIST.Clear();
             }
         }
 
