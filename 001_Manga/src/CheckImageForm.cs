@@ -29,7 +29,17 @@ namespace Manga
                 {
                     e.Cancel = true;
                 }
+                else
+                {
+                    t.Abort();
+                    t.Join();
+                }
             }
+        }
+        private void UpdateUI(MethodInvoker update)
+        {
+            // the worker waits for the form's thread (Mono's Invoke runs on the caller while the form is still loading)
+            if (Thread.CurrentThread == t) EndInvoke(BeginInvoke(update)); else update();
         }
         public void Check()
         {
@@ -43,11 +53,10 @@ namespace Manga
             {
                 total++;
             }
-            toolStripProgressBarCheck.Maximum = total;
+            UpdateUI(delegate { toolStripProgressBarCheck.Maximum = total; });
             foreach (string file in Directory.GetFiles(folder, "*.zip", SearchOption.AllDirectories))
             {
-                toolStripStatusLabelCheck.Text = file + " [" + toolStripProgressBarCheck.Value + "/" + total + "]";
-                toolStripProgressBarCheck.PerformStep();
+                UpdateUI(delegate { toolStripStatusLabelCheck.Text = file + " [" + toolStripProgressBarCheck.Value + "/" + total + "]"; toolStripProgressBarCheck.PerformStep(); });
                 if (!file.Contains("[EW]"))
                 {
                     Chilkat.Zip zip = new Chilkat.Zip();
@@ -61,7 +70,7 @@ namespace Manga
                         item.SubItems.Add("-");
                         item.SubItems.Add("ERROR");
                         item.SubItems.Add(zip.LastErrorText);
-                        listViewLog.Items.Add(item);
+                        UpdateUI(delegate { listViewLog.Items.Add(item); });
                     }
 
                     int error_count = 0;
@@ -84,7 +93,8 @@ namespace Manga
                                 item.SubItems.Add("-");
                                 item.SubItems.Add("ERROR");
                                 item.SubItems.Add("Can't open image");
-                                listViewLog.Items.Add(item);
+                                UpdateUI(delegate { listViewLog.Items.Add(item); });
+                                continue;
                             }
                             if (image.Width < Manga.Common.Option.WIDTH || image.Height < Manga.Common.Option.WIDTH)
                             {
@@ -95,15 +105,16 @@ namespace Manga
                                     if (f.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
                                     {
                                         error_count++;
-                                        int index = entry.FileName.LastIndexOf('\\');
+                                        int index = entry.FileName.LastIndexOfAny(new char[] { '\\', '/' });
                                         ew += entry.FileName.Substring(index + 1);
                                         ew += ", ";
                                     }
+                                    f.Dispose();
                                 }
                                 else
                                 {
                                     error_count++;
-                                    int index = entry.FileName.LastIndexOf('\\');
+                                    int index = entry.FileName.LastIndexOfAny(new char[] { '\\', '/' });
                                     ew += entry.FileName.Substring(index + 1);
                                     ew += ", ";
                                 }
@@ -111,6 +122,7 @@ namespace Manga
                             image.Dispose();
                         }
                     }
+                    zip.CloseZip();
                     if (error_count > 0)
                     {
                         int i = file.LastIndexOf('.');
@@ -123,14 +135,13 @@ namespace Manga
                         item.SubItems.Add(error_count.ToString());
                         item.SubItems.Add("EH");
                         item.SubItems.Add(ew);
-                        listViewLog.Items.Add(item);
+                        UpdateUI(delegate { listViewLog.Items.Add(item); });
                     }
                 }
             }
             foreach (string file in Directory.GetFiles(folder, "*.rar", SearchOption.AllDirectories))
             {
-                toolStripStatusLabelCheck.Text = file + " [" + toolStripProgressBarCheck.Value + "/" + total + "]";
-                toolStripProgressBarCheck.PerformStep();
+                UpdateUI(delegate { toolStripStatusLabelCheck.Text = file + " [" + toolStripProgressBarCheck.Value + "/" + total + "]"; toolStripProgressBarCheck.PerformStep(); });
                 if (!file.Contains("[EW]"))
                 {
                     if (Directory.Exists(Common.Option.TEMP_PATH))
@@ -147,7 +158,8 @@ namespace Manga
                         item.SubItems.Add("-");
                         item.SubItems.Add("ERROR");
                         item.SubItems.Add(rar.LastErrorText);
-                        listViewLog.Items.Add(item);
+                        UpdateUI(delegate { listViewLog.Items.Add(item); });
+                        continue;
                     }
                     success = rar.Unrar(Common.Option.TEMP_PATH);
                     if (!success)
@@ -157,7 +169,7 @@ namespace Manga
                         item.SubItems.Add("-");
                         item.SubItems.Add("ERROR");
                         item.SubItems.Add(rar.LastErrorText);
-                        listViewLog.Items.Add(item);
+                        UpdateUI(delegate { listViewLog.Items.Add(item); });
                     }
                     rar.Close();
 
@@ -180,15 +192,16 @@ namespace Manga
                                 if (fo.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
                                 {
                                     error_count++;
-                                    int index = f.LastIndexOf('\\');
+                                    int index = f.LastIndexOfAny(new char[] { '\\', '/' });
                                     ew += f.Substring(index + 1);
                                     ew += ", ";
                                 }
+                                fo.Dispose();
                             }
                             else
                             {
                                 error_count++;
-                                int index = f.LastIndexOf('\\');
+                                int index = f.LastIndexOfAny(new char[] { '\\', '/' });
                                 ew += f.Substring(index + 1);
                                 ew += ", ";
 
@@ -208,11 +221,11 @@ namespace Manga
                         item.SubItems.Add(error_count.ToString());
                         item.SubItems.Add("EH");
                         item.SubItems.Add(ew);
-                        listViewLog.Items.Add(item);
+                        UpdateUI(delegate { listViewLog.Items.Add(item); });
                     }
                 }
             }
-            toolStripStatusLabelCheck.Text = "FINISH";
+            UpdateUI(delegate { toolStripStatusLabelCheck.Text = "FINISH"; });
         }
     }
 }

@@ -52,5 +52,14 @@ namespace Chilkat
                 return null;
             return new ZipEntry(archive.Entries[index]);
         }
+
+        public void CloseZip()
+        {
+            if (archive != null)
+            {
+                archive.Dispose();
+                archive = null;
+            }
+        }
     }
 }
