@@ -197,7 +197,7 @@ namespace Manga.Common
 
             USE_PROXY = Convert.ToBoolean(ConfigurationManager.AppSettings["USE_PROXY"]);
             PROXY_HOST = ConfigurationManager.AppSettings["PROXY_HOST"].ToString();
-            PROXY_PORT = Convert.ToInt16(ConfigurationManager.AppSettings["PROXY_PORT"]);
+            PROXY_PORT = ConfigurationManager.AppSettings["PROXY_PORT"].Trim() == "" ? 0 : Convert.ToInt32(ConfigurationManager.AppSettings["PROXY_PORT"]);
             PROXY_USER = ConfigurationManager.AppSettings["PROXY_USER"].ToString();
             PROXY_PASSWORD = ConfigurationManager.AppSettings["PROXY_PASSWORD"].ToString();
         }

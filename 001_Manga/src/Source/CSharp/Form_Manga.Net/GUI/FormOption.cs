@@ -160,6 +160,7 @@ namespace Manga
         #region "Function"
         private void DrawMangaList(string group)
         {
+            TEMP_WEBSITE_MANGALIST.Clear();
             foreach (ListViewItem item in listViewMangaList.CheckedItems)
             {
                 TEMP_WEBSITE_MANGALIST.Add(item.Text);
@@ -272,6 +273,7 @@ namespace Manga
 
         private void DrawSearch(string group)
         {
+            TEMP_WEBSITE_SEARCH.Clear();
             foreach (ListViewItem item in listViewSearch.CheckedItems)
             {
                 TEMP_WEBSITE_SEARCH.Add(item.Text);
@@ -392,6 +394,7 @@ namespace Manga
 
         private void DrawDetect(string group)
         {
+            TEMP_WEBSITE_DETECT.Clear();
             foreach (ListViewItem item in listViewDetect.CheckedItems)
             {
                 TEMP_WEBSITE_DETECT.Add(item.Text);
@@ -529,13 +532,13 @@ namespace Manga
                 Assembly asm = Assembly.LoadFrom(file);
 
                 info.file = file;
-                string name = ((AssemblyTitleAttribute)asm.GetCustomAttributes(typeof(AssemblyTitleAttribute), false).GetValue(0)).Title;
+                string name = asm.GetCustomAttribute<AssemblyTitleAttribute>()?.Title ?? "";
                 item.SubItems.Add(name);
                 info.name = name;
-                string version = ((AssemblyFileVersionAttribute)asm.GetCustomAttributes(typeof(AssemblyFileVersionAttribute), false).GetValue(0)).Version;
+                string version = asm.GetCustomAttribute<AssemblyFileVersionAttribute>()?.Version ?? "";
                 item.SubItems.Add(version);
                 info.version = version;
-                string by = ((AssemblyCompanyAttribute)asm.GetCustomAttributes(typeof(AssemblyCompanyAttribute), false).GetValue(0)).Company;
+                string by = asm.GetCustomAttribute<AssemblyCompanyAttribute>()?.Company ?? "";
                 item.SubItems.Add(by);
                 info.by = by;
 
@@ -563,7 +566,7 @@ namespace Manga
 
                 item.SubItems.Add(count.ToString());
                 item.ToolTipText = websites;
-                string comment = ((AssemblyDescriptionAttribute)asm.GetCustomAttributes(typeof(AssemblyDescriptionAttribute), false).GetValue(0)).Description;
+                string comment = asm.GetCustomAttribute<AssemblyDescriptionAttribute>()?.Description ?? "";
                 item.SubItems.Add(comment);
                 info.comment = comment;
 
@@ -1056,7 +1059,7 @@ namespace Manga
             Option.ALERT_EMAIL_SMTP_SSL = checkBoxEmailSSL.Checked;
             Option.USE_PROXY = checkBoxUseProxy.Checked;
             Option.PROXY_HOST = textBoxProxyHost.Text;
-            Option.PROXY_PORT = Convert.ToInt16(textBoxProxyPort.Text);
+            Option.PROXY_PORT = textBoxProxyPort.Text.Trim() == "" ? 0 : Convert.ToInt32(textBoxProxyPort.Text);
             Option.LOAD_PLUGIN = checkBoxLoadPlugin.Checked;
 
             // Allow Plugin Website
