@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Manga.Common;
 using Manga.Objects;
+using Catalogue = MangaSites.Catalogue;
 using Xunit;
 
 namespace Manga.Tests
@@ -106,6 +107,42 @@ namespace Manga.Tests
             Assert.NotEmpty(chap.IMG_LIST);
         }
 
+        // FormDownload loads the chapter, then its Download button fills the chapter's cache folder
+        private static FormDownload Download(string url)
+        {
+            FormDownload dl = new FormDownload(new Chapter(WEBSITE, url));
+            dl.Show();
+            Button download = Get<Button>(dl, "buttonDownload");
+            Pump(() => download.Enabled);
+            download.PerformClick();
+            Pump(() => dl.IsDisposed);
+            return dl;
+        }
+
+        [Fact]
+        public void Download_NamelessChapter_KeepsOtherCachedChapters()
+        {
+            NewFormMain();
+            string other = Option.SAVE_PATH + "\\Caches\\Love Hina c002";
+            Directory.CreateDirectory(other);
+            Catalogue.Reset();
+            try
+            {
+                // a reader page whose heading is the chapter number alone gives the chapter no name
+                Catalogue.Find("love-hina").Name = "";
+                FormDownload dl = Download("http://www.mangareader.net/love-hina/1");
+
+                Assert.True(dl.download);
+                Assert.Equal("", dl.chap.NAME);
+                Assert.True(File.Exists(dl.chap.SAVE_PATH + "\\001.jpg"));
+                Assert.True(Directory.Exists(other));
+            }
+            finally
+            {
+                Catalogue.Reset();
+            }
+        }
+
         [Fact]
         public void Download_CachedChapter_IsMovedAndZippedByDownloadJob()
         {
@@ -116,12 +153,7 @@ namespace Manga.Tests
             MangaInfo info = new MangaInfo();
             Agent.GetMangaInfo(new Search(WEBSITE, "", Agent.GetMangaList(WEBSITE)[0].URL), ref info);
 
-            FormDownload dl = new FormDownload(new Chapter(WEBSITE, info.CHAPTER[0].URL));
-            dl.Show();
-            Button download = Get<Button>(dl, "buttonDownload");
-            Pump(() => download.Enabled);
-            download.PerformClick();
-            Pump(() => dl.IsDisposed);
+            FormDownload dl = Download(info.CHAPTER[0].URL);
 
             Assert.True(dl.download);
             Chapter chap = dl.chap;

@@ -89,6 +89,10 @@ namespace Manga
             String invalid = new string(Path.GetInvalidFileNameChars()) + new string(Path.GetInvalidPathChars());
             Regex r = new Regex(String.Format("[{0}]", Regex.Escape(invalid)));
             String name = r.Replace(chap.NAME, "").Replace("  ", " ").Trim();
+            if (name == "")
+            {
+                name = r.Replace(chap.URL, "");
+            }
             String path = Option.SAVE_PATH + "\\Caches\\" + name;
             if (Directory.Exists(path))
             {
