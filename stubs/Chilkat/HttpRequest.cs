@@ -5,7 +5,7 @@ using System.Net;
 
 namespace Chilkat
 {
-    public class HttpRequest
+    public class HttpRequest : System.IDisposable
     {
         internal string Method = "GET";
         internal List<KeyValuePair<string, string>> Params = new List<KeyValuePair<string, string>>();
@@ -31,6 +31,12 @@ namespace Chilkat
         public void AddHeader(string name, string value)
         {
             Headers.Add(new KeyValuePair<string, string>(name, value));
+        }
+
+        public void Dispose()
+        {
+            Params.Clear();
+            Headers.Clear();
         }
 
         internal string FormData()

@@ -68,6 +68,11 @@ namespace MangaSites
             if (p[0] == "s" && p.Length == 3 && p[2].Contains("-") && (g = Find(p[2].Split('-')[0])) != null
                 && int.TryParse(p[2].Split('-')[1], out n) && n >= 1 && n <= g.Chapter.Pages)
             {
+                // a page view asked for with another page's key or a garbled one
+                if (p[1] != Hash("s" + g.Gid + "-" + n))
+                {
+                    return Reply.Html("<html><head><title>ExHentai.org</title></head><body>Key missing, or incorrect key provided.</body></html>");
+                }
                 return View(g, n);
             }
             if (p[0] == "t" && p.Length == 2 && (g = Find(p[1].Split('-')[0])) != null)

@@ -34,43 +34,48 @@ namespace Manga.Website.HENG
 
         public static bool Login()
         {
-            var req = new Chilkat.HttpRequest();
-            var Http = new Http();
-            bool success = Http.UnlockComponent(Option.CHILKAT_SERIAL_HTTP);
-            Http.UserAgent = Option.USER_AGENT;
-            Http.UpdateCache = false;
-            Http.FetchFromCache = false;
-            Http.CookieDir = Option.SAVE_PATH + "\\Cookies";
-            Http.SendCookies = true;
-            Http.SaveCookies = true;
+            using (var req = new Chilkat.HttpRequest())
+            using (var Http = new Http())
+            {
+                bool success = Http.UnlockComponent(Option.CHILKAT_SERIAL_HTTP);
+                Http.UserAgent = Option.USER_AGENT;
+                Http.UpdateCache = false;
+                Http.FetchFromCache = false;
+                Http.CookieDir = Option.SAVE_PATH + "\\Cookies";
+                Http.SendCookies = true;
+                Http.SaveCookies = true;
 
-            var exist = Http.GetHead(WEBSITE_URL);
-
-            if (exist.StatusCode == 302) {
-                var result = Http.QuickGetStr("http://forums.e-hentai.org/index.php?act=Login&CODE=00");
-                if (result == null) return false;
-                var form = new FormLogin(WEBSITE_NAME);
-                if (form.ShowDialog() != DialogResult.OK)
+                using (var exist = Http.GetHead(WEBSITE_URL))
                 {
-                    return false;
-                }
-                req.UsePost();
-                req.Path = "/index.php?act=Login&CODE=01";
-                req.AddParam("UserName", form.user);
-                req.AddParam("PassWord", form.password);
-                req.AddParam("CookieDate", "1");
-                req.AddParam("submit", "Log me in");
-                req.AddHeader("Referer", "http://forums.e-hentai.org/index.php");
+                    if (exist == null) return false;
+                    if (exist.StatusCode == 302) {
+                        var result = Http.QuickGetStr("http://forums.e-hentai.org/index.php?act=Login&CODE=00");
+                        if (result == null) return false;
+                        var form = new FormLogin(WEBSITE_NAME);
+                        if (form.ShowDialog() != DialogResult.OK)
+                        {
+                            return false;
+                        }
+                        req.UsePost();
+                        req.Path = "/index.php?act=Login&CODE=01";
+                        req.AddParam("UserName", form.user);
+                        req.AddParam("PassWord", form.password);
+                        req.AddParam("CookieDate", "1");
+                        req.AddParam("submit", "Log me in");
+                        req.AddHeader("Referer", "http://forums.e-hentai.org/index.php");
 
-                var domain = "forums.e-hentai.org";
-                var port = 443;
-                var ssl = true;
-                var response = Http.SynchronousRequest(domain, port, ssl, req);
-                if (response == null) return false;
-                result = Http.QuickGetStr(WEBSITE_URL);
-                if (result == null) return false;
+                        var domain = "forums.e-hentai.org";
+                        var port = 443;
+                        var ssl = true;
+                        var response = Http.SynchronousRequest(domain, port, ssl, req);
+                        if (response == null) return false;
+                        response.Dispose();
+                        result = Http.QuickGetStr(WEBSITE_URL);
+                        if (result == null) return false;
+                    }
+                    return true;
+                }
             }
-            return true;
         }
 
         public static object Detect(string url)
@@ -195,7 +200,7 @@ namespace Manga.Website.HENG
                 var ERROR = 0;
                 for (; PAGE <= to_page; )
                 {
-                    var url = URL_SEARCH.Replace("[PAGE]", PAGE.ToString()).Replace("[KEYWORD]", keyword);
+                    var url = URL_SEARCH.Replace("[PAGE]", PAGE.ToString()).Replace("[KEYWORD]", HttpUtility.UrlEncode(keyword));
 #if DEBUG
                 Console.Write(WEBSITE_NAME + ":Request: " + url);
 #endif
@@ -317,11 +322,12 @@ namespace Manga.Website.HENG
                 }
 
                 var rows = doc.DocumentNode.SelectNodes("//div[@class='gdtm']//a");
-                foreach (var row in rows)
-                {
-                    chapter.URL = row.Attributes["href"].Value;
-                    break;
-                }
+                if (rows != null)
+                    foreach (var row in rows)
+                    {
+                        chapter.URL = row.Attributes["href"].Value;
+                        break;
+                    }
                 info.CHAPTER.Add(chapter);
 
             }
@@ -344,6 +350,7 @@ namespace Manga.Website.HENG
             {
                 return;
             }
+            Chilkat.Http http = null;
             try
             {
                 var PAGE = 1;
@@ -361,7 +368,6 @@ namespace Manga.Website.HENG
                 Console.Write(WEBSITE_NAME + ":Request: " + URL_PAGE);
 #endif
                     
-                    Chilkat.Http http = null;
                     var data = Manga.Common.Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(URL_PAGE), true, ref http);
 
                     if (data.Equals(""))
@@ -425,20 +431,26 @@ namespace Manga.Website.HENG
                         var file_name = save_path + "\\" + PAGE.ToString().PadLeft(4, '0') + ".jpg";
                         try
                         {
-                            System.Drawing.Image.FromFile(file_name);
+                            System.Drawing.Image.FromFile(file_name).Dispose();
                         }
                         catch
                         {
                             var success = http.Download(img, file_name);
                             if (!success)
                             {
+                                ERROR++;
+                                if (ERROR > Option.MAX_RETRY)
+                                {
+                                    chap.ERR_MSG = "NOT FOUND";
+                                    chap.IMG_LIST.Clear();
+                                    return;
+                                }
                                 Thread.Sleep(EXHentaiGalleries.DELAY_PAGE);
                                 continue;
                             }
                         }
 
-                        if(http!=null)
-                            http.Dispose();
+                        ERROR = 0;
                         PAGE += 1;
                         tmp = doc.DocumentNode.SelectSingleNode("//a[@id='next']");
                         if (tmp == null)
@@ -450,6 +462,16 @@ namespace Manga.Website.HENG
                         if (lastUrl == URL_PAGE)
                             break;
                     }
+                    else
+                    {
+                        ERROR++;
+                        if (ERROR > Option.MAX_RETRY)
+                        {
+                            chap.ERR_MSG = "NOT FOUND";
+                            chap.IMG_LIST.Clear();
+                            return;
+                        }
+                    }
 
 
                     Thread.Sleep(EXHentaiGalleries.DELAY_PAGE);
@@ -458,6 +480,11 @@ namespace Manga.Website.HENG
             catch (Exception ex)
             {
                 Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace);
+            }
+            finally
+            {
+                if (http != null)
+                    http.Dispose();
             }
         }
 
