@@ -120,17 +120,23 @@ namespace MangaSites
         {
             StringBuilder sb = new StringBuilder(Head(m.Name));
             sb.Append("<div id=\"top\">\n<a href=\"/\">Perv Eden</a> » <a href=\"/en-directory/\">English Manga</a> » ").Append(Enc(m.Name)).Append("\n</div>\n");
-            // the second div of rightContent is the details box; each part ends with <br><br>
+            // the second div of rightContent is the details box (none for an entry without details); each part ends with <br><br>, a part without a value is left out
             sb.Append("<div id=\"rightContent\">\n<div class=\"rightBox\"><div class=\"mangaImage2\"><img src=\"http://www.perveden.com/mangasimg/").Append(m.Id).Append("/cover.jpg\" alt=\"").Append(Enc(m.Name)).Append("\"></div></div>\n");
-            sb.Append("<div class=\"rightBox\">");
-            sb.Append("<h4>Alternative name(s)</h4>").Append(Enc(m.AltName)).Append("<br><br>");
-            sb.Append("<h4>Rating</h4>4.5/5<br><br>");
-            sb.Append("<h4>Author</h4><a href=\"/en-directory/?author=").Append(HttpUtility.UrlEncode(m.Author)).Append("\">").Append(Enc(m.Author)).Append("</a><br><br>");
-            sb.Append("<h4>Artist</h4><a href=\"/en-directory/?artist=").Append(HttpUtility.UrlEncode(m.Artist)).Append("\">").Append(Enc(m.Artist)).Append("</a><br><br>");
-            sb.Append("<h4>Genres</h4>").Append(string.Join(", ", m.Genres.Select(g => "<a href=\"/en-directory/?categoriesInc=" + HttpUtility.UrlEncode(g) + "\">" + Enc(g) + "</a>"))).Append("<br><br>");
-            sb.Append("<h4>Type</h4>").Append(m.Type == "Doujinshi" ? "Doujinshi" : "Japanese Manga").Append("<br><br>");
-            sb.Append("<h4>Status</h4>").Append(Enc(m.Status)).Append("<br>");
-            sb.Append("</div>\n</div>\n");
+            if (new[] { m.AltName, m.Author, m.Artist, m.Status }.Any(v => !string.IsNullOrEmpty(v)) || m.Genres.Count > 0)
+            {
+                sb.Append("<div class=\"rightBox\">");
+                if (!string.IsNullOrEmpty(m.AltName))
+                    sb.Append("<h4>Alternative name(s)</h4>").Append(Enc(m.AltName)).Append("<br><br>");
+                sb.Append("<h4>Rating</h4>4.5/5<br><br>");
+                sb.Append("<h4>Author</h4><a href=\"/en-directory/?author=").Append(HttpUtility.UrlEncode(m.Author)).Append("\">").Append(Enc(m.Author)).Append("</a><br><br>");
+                sb.Append("<h4>Artist</h4><a href=\"/en-directory/?artist=").Append(HttpUtility.UrlEncode(m.Artist)).Append("\">").Append(Enc(m.Artist)).Append("</a><br><br>");
+                sb.Append("<h4>Genres</h4>").Append(string.Join(", ", m.Genres.Select(g => "<a href=\"/en-directory/?categoriesInc=" + HttpUtility.UrlEncode(g) + "\">" + Enc(g) + "</a>"))).Append("<br><br>");
+                sb.Append("<h4>Type</h4>").Append(m.Type == "Doujinshi" ? "Doujinshi" : "Japanese Manga").Append("<br><br>");
+                if (!string.IsNullOrEmpty(m.Status))
+                    sb.Append("<h4>Status</h4>").Append(Enc(m.Status)).Append("<br>");
+                sb.Append("</div>");
+            }
+            sb.Append("\n</div>\n");
             sb.Append("<div id=\"leftContent\">\n<h1 class=\"manga-title\">").Append(Enc(m.Name)).Append("</h1>\n<h2>").Append(Enc(m.Description)).Append("</h2>\n");
             sb.Append("<table>\n<thead><tr><th>Chapter</th><th>Group</th><th>Contributor</th><th>Date</th></tr></thead>\n<tbody>\n");
             foreach (ChapterEntry c in m.Chapters.OrderByDescending(x => x.Date))
@@ -149,12 +155,16 @@ namespace MangaSites
             StringBuilder sb = new StringBuilder(Head(m.Name + " " + c.Number));
             // ChildNodes of top: [5] the manga link, [6] " » <number>"
             sb.Append("<div id=\"top\">\n<a href=\"/\">Perv Eden</a> » <a href=\"/en-directory/\">English Manga</a> » <a href=\"/en-manga/").Append(m.Id).Append("/\">").Append(Enc(m.Name)).Append("</a> » ").Append(Enc(c.Number)).Append("\n</div>\n");
-            sb.Append("<div class=\"pagination \"><a class=\"prev\" href=\"").Append(dir).Append(Math.Max(1, page - 1)).Append("/\">«</a>");
-            for (int i = 1; i <= c.Pages; i++)
+            // a one-page chapter has no pagination
+            if (c.Pages > 1)
             {
-                sb.Append("<a href=\"").Append(dir).Append(i).Append("/\"").Append(i == page ? " class=\"selected\"" : "").Append(">").Append(i).Append("</a>");
+                sb.Append("<div class=\"pagination \"><a class=\"prev\" href=\"").Append(dir).Append(Math.Max(1, page - 1)).Append("/\">«</a>");
+                for (int i = 1; i <= c.Pages; i++)
+                {
+                    sb.Append("<a href=\"").Append(dir).Append(i).Append("/\"").Append(i == page ? " class=\"selected\"" : "").Append(">").Append(i).Append("</a>");
+                }
+                sb.Append("<a class=\"next\" href=\"").Append(dir).Append(Math.Min(c.Pages, page + 1)).Append("/\">»</a></div>\n");
             }
-            sb.Append("<a class=\"next\" href=\"").Append(dir).Append(Math.Min(c.Pages, page + 1)).Append("/\">»</a></div>\n");
             sb.Append("<div id=\"mainImgC\"><a href=\"").Append(dir).Append(Math.Min(c.Pages, page + 1)).Append("/\"><img id=\"mainImg\" src=\"http://www.perveden.com/mangasimg/").Append(m.Id).Append("/").Append(c.Number).Append("/").Append(page).Append(".jpg\" alt=\"").Append(Enc(m.Name)).Append("\"></a></div>\n");
             sb.Append("</body>\n</html>");
             return Reply.Html(sb.ToString());

@@ -200,53 +200,55 @@ namespace Manga.Website.HENG
                     info.IMG_URL = node.Attributes["src"].Value;
                 }
                 var rightBox = doc.DocumentNode.SelectNodes("//div[@class='rightBox' and position()=2]");
-                foreach (var item in rightBox)
-                {
-                    try
+                if (rightBox != null)
+                    foreach (var item in rightBox)
                     {
-                        item.InnerHtml = item.InnerHtml.Replace("<br>", ", ").Replace(", , ", "");
-                        var detail = item.InnerText;
-                        var idx = detail.IndexOf("Alternative name(s)");
-                        var end = detail.IndexOf("Rating");
-                        var first = idx + "Alternative name(s)".Length;
-                        info.ALT_NAME = HttpUtility.HtmlDecode(detail.Substring(first, end - first)).Trim();
-                        idx = detail.IndexOf("Author");
-                        end = detail.IndexOf("Artist");
-                        first = idx + "Author".Length;
-                        if(idx!=-1 && end!=-1)
-                            info.AUTHOR = detail.Substring(first, end - first).Trim();
-                        idx = detail.IndexOf("Artist");
-                        end = detail.IndexOf("Genres");
-                        first = idx + "Artist".Length;
-                        if (idx != -1 && end != -1)
-                            info.ARTIST = detail.Substring(first, end - first).Trim();
-                        idx = detail.IndexOf("Genres");
-                        end = detail.IndexOf("Type");
-                        first = idx + "Genres".Length;
-                        if (idx != -1 && end != -1)
-                            info.GENRES = detail.Substring(first, end - first).Trim();
-                        idx = detail.IndexOf("Type");
-                        end = detail.IndexOf("Status");
-                        first = idx + "Type".Length;
-                        if (idx != -1 && end != -1)
-                            info.TYPE = detail.Substring(first, end - first).Trim();
-                        idx = detail.IndexOf("Status");
-                        end = detail.IndexOf("Average Release Time");
-                        first = idx + "Status".Length;
-                        if (end != -1)
+                        try
                         {
-                            info.STATUS = detail.Substring(first, end - first).Trim();
+                            item.InnerHtml = item.InnerHtml.Replace("<br>", ", ").Replace(", , ", "");
+                            var detail = item.InnerText;
+                            var idx = detail.IndexOf("Alternative name(s)");
+                            var end = detail.IndexOf("Rating");
+                            var first = idx + "Alternative name(s)".Length;
+                            if (idx != -1 && end != -1)
+                                info.ALT_NAME = HttpUtility.HtmlDecode(detail.Substring(first, end - first)).Trim();
+                            idx = detail.IndexOf("Author");
+                            end = detail.IndexOf("Artist");
+                            first = idx + "Author".Length;
+                            if(idx!=-1 && end!=-1)
+                                info.AUTHOR = detail.Substring(first, end - first).Trim();
+                            idx = detail.IndexOf("Artist");
+                            end = detail.IndexOf("Genres");
+                            first = idx + "Artist".Length;
+                            if (idx != -1 && end != -1)
+                                info.ARTIST = detail.Substring(first, end - first).Trim();
+                            idx = detail.IndexOf("Genres");
+                            end = detail.IndexOf("Type");
+                            first = idx + "Genres".Length;
+                            if (idx != -1 && end != -1)
+                                info.GENRES = detail.Substring(first, end - first).Trim();
+                            idx = detail.IndexOf("Type");
+                            end = detail.IndexOf("Status");
+                            first = idx + "Type".Length;
+                            if (idx != -1 && end != -1)
+                                info.TYPE = detail.Substring(first, end - first).Trim();
+                            idx = detail.IndexOf("Status");
+                            end = detail.IndexOf("Average Release Time");
+                            first = idx + "Status".Length;
+                            if (idx != -1 && end != -1)
+                            {
+                                info.STATUS = detail.Substring(first, end - first).Trim();
+                            }
+                            else if (idx != -1)
+                            {
+                                info.STATUS = detail.Substring(first).Replace(",", "").Replace("\n", "").Trim();
+                            }
                         }
-                        else
+                        catch (Exception ex)
                         {
-                            info.STATUS = detail.Substring(first).Replace(",", "").Replace("\n", "").Trim();
+                            Console.WriteLine("GetMangaInfo():" + ex.Message + ":" + ex.StackTrace);
                         }
                     }
-                    catch (Exception ex)
-                    {
-                        Console.WriteLine("GetMangaInfo():" + ex.Message + ":" + ex.StackTrace);
-                    }
-                }
 
                 var items = doc.DocumentNode.SelectNodes("//div[@id='leftContent']/table[not(@id)]/tbody//tr");
                 foreach (var item in items)
@@ -309,7 +311,8 @@ namespace Manga.Website.HENG
                     if (PAGEMAX == 0)
                     {
                         var nodes = doc.DocumentNode.SelectNodes("//div[@class='pagination ']//a");
-                        PAGEMAX = nodes.Count - 2;
+                        if (nodes != null)
+                            PAGEMAX = nodes.Count - 2;
 
                     }
 
@@ -353,6 +356,8 @@ namespace Manga.Website.HENG
             catch (Exception ex)
             {
                 Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace);
+                chap.ERR_MSG = ex.Message;
+                chap.IMG_LIST.Clear();
             }
             return;
         }
@@ -377,6 +382,7 @@ namespace Manga.Website.HENG
             catch (Exception ex)
             {
                 Console.WriteLine("GetUpdateManga():" + ex.Message + ":" + ex.StackTrace);
+                info.CHAPTER.Clear();
             }
         }
     }
