@@ -175,34 +175,36 @@ namespace Manga.Website.HENG
                 }
 
                 int its = 1;
-                foreach (HtmlNode it in doc.DocumentNode.SelectNodes("//div[@id='right']//div[@class='wrap']/div"))
-                {
-                    try
+                HtmlNodeCollection wrap = doc.DocumentNode.SelectNodes("//div[@id='right']//div[@class='wrap']/div");
+                if (wrap != null)
+                    foreach (HtmlNode it in wrap)
                     {
-                        String it_str = it.InnerText;
-                        if (its == 2)
+                        try
                         {
-                            infomanga.TYPE = HttpUtility.HtmlDecode(it_str).Replace("Language:", "").Replace("\n", "").Trim();
+                            String it_str = it.InnerText;
+                            if (its == 2)
+                            {
+                                infomanga.TYPE = HttpUtility.HtmlDecode(it_str).Replace("Language:", "").Replace("\n", "").Trim();
+                            }
+                            else if (its == 3)
+                            {
+                                infomanga.ARTIST = HttpUtility.HtmlDecode(it_str).Replace("Artist:", "").Trim();
+                            }
+                            else if (its == 6)
+                            {
+                                infomanga.DESCRIPTION = HttpUtility.HtmlDecode(it_str).Replace("Description:", "").Trim();
+                            }
+                            else if (its == 7)
+                            {
+                                infomanga.GENRES = HttpUtility.HtmlDecode(it_str).Replace("Tags:", "").Trim();
+                            }
+                            its++;
                         }
-                        else if (its == 3)
+                        catch (Exception ex)
                         {
-                            infomanga.ARTIST = HttpUtility.HtmlDecode(it_str).Replace("Artist:", "").Trim();
+                            Console.WriteLine("GetMangaInfo():" + ex.Message + ":" + ex.StackTrace);
                         }
-                        else if (its == 6)
-                        {
-                            infomanga.DESCRIPTION = HttpUtility.HtmlDecode(it_str).Replace("Description:", "").Trim();
-                        }
-                        else if (its == 7)
-                        {
-                            infomanga.GENRES = HttpUtility.HtmlDecode(it_str).Replace("Tags:", "").Trim();
-                        }
-                        its++;
                     }
-                    catch (Exception ex)
-                    {
-                        Console.WriteLine("GetMangaInfo():" + ex.Message + ":" + ex.StackTrace);
-                    }
-                }
                 foreach (HtmlNode a in doc.DocumentNode.SelectNodes("//a[.='Read Online']"))
                 {
                     Chapter chap = new Chapter();

@@ -147,16 +147,20 @@ namespace MangaSites
             StringBuilder sb = new StringBuilder(Head(m.Name));
             sb.Append("<div id=\"content\">\n<div class=\"content-wrap\">\n");
             sb.Append("<div id=\"left\"><div class=\"wrap\"><div class=\"images\"><img class=\"cover\" src=\"/images/").Append(TypeOf(m)).Append("/l/").Append(m.Id).Append("/thumbs/cover.jpg\" alt=\"").Append(Enc(m.Name)).Append("\"></div></div></div>\n");
-            // the wrap's divs in order: 1 series, 2 language, 3 artist, 4 translator, 5 uploader, 6 description, 7 tags
-            sb.Append("<div id=\"right\">\n<div class=\"wrap\">\n");
-            sb.Append("<div class=\"row\"><div class=\"left\">Series: </div><div class=\"right\"><a href=\"/series/").Append(m.Id).Append("\">").Append(Enc(m.Name)).Append("</a></div></div>\n");
-            sb.Append("<div class=\"row\"><div class=\"left\">Language:</div>\n<div class=\"right\">English</div></div>\n");
-            sb.Append("<div class=\"row\"><div class=\"left\">Artist: </div><div class=\"right\"><a href=\"/artists/").Append(Uri.EscapeDataString(m.Artist)).Append("\">").Append(Enc(m.Artist)).Append("</a></div></div>\n");
-            sb.Append("<div class=\"row\"><div class=\"left\">Translator: </div><div class=\"right\">FAKKU</div></div>\n");
-            sb.Append("<div class=\"row\"><div class=\"left\">Uploader: </div><div class=\"right\">FAKKU</div></div>\n");
-            sb.Append("<div class=\"row-left-full\">Description: ").Append(Enc(m.Description)).Append("</div>\n");
-            sb.Append("<div class=\"row-left-full\">Tags: ").Append(Tags(m)).Append("</div>\n");
-            sb.Append("</div>\n");
+            // the wrap's divs in order: 1 series, 2 language, 3 artist, 4 translator, 5 uploader, 6 description, 7 tags; an entry without artist, description and tags has no wrap
+            sb.Append("<div id=\"right\">\n");
+            if (m.Artist != "" || m.Description != "" || m.Genres.Count > 0)
+            {
+                sb.Append("<div class=\"wrap\">\n");
+                sb.Append("<div class=\"row\"><div class=\"left\">Series: </div><div class=\"right\"><a href=\"/series/").Append(m.Id).Append("\">").Append(Enc(m.Name)).Append("</a></div></div>\n");
+                sb.Append("<div class=\"row\"><div class=\"left\">Language:</div>\n<div class=\"right\">English</div></div>\n");
+                sb.Append("<div class=\"row\"><div class=\"left\">Artist: </div><div class=\"right\"><a href=\"/artists/").Append(Uri.EscapeDataString(m.Artist)).Append("\">").Append(Enc(m.Artist)).Append("</a></div></div>\n");
+                sb.Append("<div class=\"row\"><div class=\"left\">Translator: </div><div class=\"right\">FAKKU</div></div>\n");
+                sb.Append("<div class=\"row\"><div class=\"left\">Uploader: </div><div class=\"right\">FAKKU</div></div>\n");
+                sb.Append("<div class=\"row-left-full\">Description: ").Append(Enc(m.Description)).Append("</div>\n");
+                sb.Append("<div class=\"row-left-full\">Tags: ").Append(Tags(m)).Append("</div>\n");
+                sb.Append("</div>\n");
+            }
             // one reader per chapter, newest first
             sb.Append("<div class=\"content-chapters\">\n");
             foreach (ChapterEntry c in m.Chapters.OrderByDescending(x => x.Date))
