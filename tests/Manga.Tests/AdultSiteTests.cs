@@ -4,6 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Manga.Common;
 using Manga.Objects;
@@ -106,6 +108,142 @@ namespace Manga.Tests
 
             last.URL = chapterUrl(0);
             Assert.Empty(Agent.GetLastUpdateManga("EXHentaiGalleries", last));
+        }
+
+        // EXHentaiGalleries ends when its network, its page views or its image host fail, instead of asking again forever
+        [Fact]
+        public void EXHentaiEndsWhenRequestsKeepFailing()
+        {
+            Sites.Start();
+            Catalogue.Reset();
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            try
+            {
+                string page = FirstPage("naruto", 0);
+                WebRequest.DefaultWebProxy = new Refusing(uri => true);
+                Assert.Empty(Agent.GetMangaList("EXHentaiGalleries"));
+
+                // a garbled page key gets "Key missing" pages; then the image host refuses every image
+                string[] parts = page.Split('/');
+                parts[4] = "0000000000";
+                WebRequest.DefaultWebProxy = proxy;
+                Assert.Equal("NOT FOUND", RunChapter(string.Join("/", parts)).ERR_MSG);
+                WebRequest.DefaultWebProxy = new Refusing(uri => uri.AbsolutePath.StartsWith("/h/"));
+                Chapter chap = RunChapter(page);
+                Assert.Equal("NOT FOUND", chap.ERR_MSG);
+                Assert.Empty(chap.IMG_LIST);
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+            }
+        }
+
+        // EXHentaiGalleries: a name with "&" is searched as one keyword; a gallery without pages does not stop the Update list
+        [Fact]
+        public void EXHentaiSearchesOddNamesAndUpdatesPastEmptyGalleries()
+        {
+            Sites.Start();
+            Catalogue.Reset();
+            try
+            {
+                ChapterEntry newest = Catalogue.Find("love-hina").Chapters.OrderByDescending(c => c.Date).First();
+                Chapter last = new Chapter("EXHentaiGalleries", FirstPage("love", 1)) { KEYWORD = "love" };
+                Catalogue.AddChapter("love-hina", new ChapterEntry { Number = "6", Title = "Extra", Pages = 0, Date = DateTime.Now });
+                List<Chapter> update = Agent.GetLastUpdateManga("EXHentaiGalleries", last);
+                Assert.Contains(update, c => c.NAME.EndsWith(newest.Title) && c.IMG_LIST.Count == newest.Pages);
+
+                MangaEntry entry = Catalogue.Find("naruto");
+                entry.Name = "Love & Peace";
+                List<Search> found = new Agent().Search("love & peace");
+                Assert.Equal(entry.Chapters.Count, found.Count);
+                Assert.All(found, s => Assert.Contains(entry.Name, s.NAME));
+            }
+            finally
+            {
+                Catalogue.Reset();
+            }
+        }
+
+        // PervEden and FAKKU: a page without an optional part (label, details block, pagination) still gives the rest
+        [Fact]
+        public void PervEdenAndFAKKUReadPagesWithoutOptionalParts()
+        {
+            Sites.Start();
+            Catalogue.Reset();
+            try
+            {
+                MangaEntry entry = Catalogue.Find("love-hina");
+                entry.AltName = "";
+                entry.Status = "";
+                MangaInfo info = Info("PervEden", "http://www.perveden.com/en-manga/love-hina/");
+                Assert.Equal("", info.ALT_NAME);
+                Assert.Equal("", info.STATUS);
+                Assert.Equal(entry.Author, info.AUTHOR);
+
+                entry.Author = entry.Artist = entry.Description = "";
+                entry.Genres.Clear();
+                Assert.Equal(entry.Chapters.Count, Info("PervEden", "http://www.perveden.com/en-manga/love-hina/").CHAPTER.Count);
+                Assert.Equal(entry.Chapters.Count, Info("FAKKU", "http://www.fakku.net/manga/love-hina").CHAPTER.Count);
+
+                Catalogue.AddChapter("love-hina", new ChapterEntry { Number = "6", Title = "Extra", Pages = 1, Date = DateTime.Now });
+                Chapter chap = new Chapter("PervEden", "http://www.perveden.com/en-manga/love-hina/6/1/");
+                Assert.True(Agent.GetChapter(ref chap));
+                Assert.Single(chap.IMG_LIST);
+            }
+            finally
+            {
+                Catalogue.Reset();
+            }
+        }
+
+        private static MangaInfo Info(string website, string url)
+        {
+            MangaInfo info = new MangaInfo();
+            Assert.True(Agent.GetMangaInfo(new Search(website, url, url), ref info));
+            return info;
+        }
+
+        // the first page of the i-th gallery found by keyword
+        private static string FirstPage(string keyword, int i)
+        {
+            Option.WEBSITE_SEARCH = new ArrayList { "EXHentaiGalleries" };
+            MangaInfo info = new MangaInfo();
+            Agent.GetMangaInfo(new Agent().Search(keyword)[i], ref info);
+            return info.CHAPTER[0].URL;
+        }
+
+        // EXHentaiGalleries.GetChapter through Agent, ended within a minute
+        private static Chapter RunChapter(string url)
+        {
+            Chapter chap = new Chapter("EXHentaiGalleries", url);
+            Task<bool> job = Task.Run(() => Agent.GetChapter(ref chap));
+            Assert.True(job.Wait(60000), "GetChapter goes on");
+            Assert.False(job.Result);
+            return chap;
+        }
+
+        // a proxy that sends the requests it refuses to a closed port, the rest to the stand-in
+        private class Refusing : IWebProxy
+        {
+            private readonly Func<Uri, bool> refuse;
+
+            public Refusing(Func<Uri, bool> refuse)
+            {
+                this.refuse = refuse;
+            }
+
+            public ICredentials Credentials { get; set; }
+
+            public Uri GetProxy(Uri uri)
+            {
+                return new Uri("http://127.0.0.1:" + (refuse(uri) ? 1 : Sites.Start()));
+            }
+
+            public bool IsBypassed(Uri uri)
+            {
+                return false;
+            }
         }
 
         // EXHentaiGalleries asks for a page range before listing: answer FormPage as a user does (To = to, OK)
