@@ -45,6 +45,7 @@ namespace Manga.Tests
                 typeof(MangaSites.MangaEntry).GetField(field).SetValue(Catalogue.Find("love-hina"), "");
                 MangaInfo info = new MangaInfo();
                 Assert.True(Agent.GetMangaInfo(Assert.IsType<Search>(Agent.Detect(url)), ref info), info.STATUS);
+                Assert.Equal(website, info.WEBSITE);
                 Assert.Equal(Catalogue.Find("love-hina").Chapters.Count, info.CHAPTER.Count);
             }
             finally
