@@ -61,6 +61,7 @@ namespace Manga.Website.TH
                     HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
                     doc.LoadHtml(html);
                     HtmlNodeCollection c = doc.DocumentNode.SelectNodes("//div[@id='sct_col_l']//div[@class='det']//a");
+                    if (c != null)
                     foreach (HtmlNode child in c)
                     {
                         Manga.Objects.MangaInfo m = new Manga.Objects.MangaInfo();
@@ -140,7 +141,7 @@ namespace Manga.Website.TH
                     doc.LoadHtml(html);
 
                     HtmlNodeCollection c1 = doc.DocumentNode.SelectNodes("//div[@class='det']//p");
-                    if (c1 != null)
+                    if (c1 != null && c1.Count > 9)
                     {
                         m.ARTIST = HttpUtility.HtmlDecode(c1[3].InnerText).Replace("ผู้เขียน:", "").Trim();
                         m.GENRES = HttpUtility.HtmlDecode(c1[5].InnerText).Replace("หมวดหมู่:", "").Trim();
@@ -183,6 +184,7 @@ namespace Manga.Website.TH
             catch (Exception e)
             {
                 Console.WriteLine("GetMangaInfo():" + e.Message + ":" + e.StackTrace);
+                throw;
             }
             return m;
         }
@@ -247,6 +249,8 @@ namespace Manga.Website.TH
             catch (Exception e)
             {
                 Console.WriteLine("GetChapter():" + e.Message + ":" + e.StackTrace);
+                chap.ERR_MSG = e.Message;
+                chap.IMG_LIST.Clear();
             }
         }
 
@@ -302,6 +306,7 @@ namespace Manga.Website.TH
                 Console.WriteLine(WEBSITE_NAME + " Off Hour");
                 return UpdateList;
             }
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             try
             {
                 string date_format = "MMM dd, yyyy";
@@ -359,7 +364,7 @@ namespace Manga.Website.TH
                                 else
                                 {
                                     retry++;
-                                    if (retry > Common.Option.MAX_RETRY) break;
+                                    if (retry > Common.Option.MAX_RETRY) { retry = 0; break; }
                                     System.Threading.Thread.Sleep(1000);
                                     Console.WriteLine("RETRY:GetChapter():" + chap.URL);
                                 }
@@ -382,15 +387,14 @@ namespace Manga.Website.TH
                         break;
                     }
                 }
-                if (UpdateList.Count > 0)
-                {
-                    Manga.Objects.Chapter c = UpdateList[0];
-                    c.DATE = DateTime.Now.ToString(date_format);
-                }
             }
             catch (Exception e)
             {
                 Console.WriteLine("GetLastUpdateManga():" + e.Message + ":" + e.StackTrace);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
             return UpdateList;
         }

@@ -1,10 +1,13 @@
 // Site-specific rules of the Thai websites through Agent against the websites' stand-in (MangaSites).
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Manga.Common;
 using Manga.Objects;
 using Catalogue = MangaSites.Catalogue;
+using ChapterEntry = MangaSites.ChapterEntry;
 using MangaEntry = MangaSites.MangaEntry;
 using Xunit;
 
@@ -45,6 +48,59 @@ namespace Manga.Tests
             Agent.GetUpdateManga(ref follow);
             Assert.Equal(2, follow.CHAPTER.Count);
             Assert.All(follow.CHAPTER, c => Assert.NotEmpty(c.IMG_LIST));
+        }
+
+        // Blogger label pages of 20 posts: the next page starts after the page's last post, also when more than 20 posts share its day
+        [Theory]
+        [InlineData("IndyManga")]
+        [InlineData("KingsManga")]
+        public void LabelPagesGoPastTwentyPostsOfOneDay(string website)
+        {
+            Sites.Start();
+            Catalogue.Reset();
+            try
+            {
+                MangaEntry love = Catalogue.Find("love-hina");
+                for (int i = 0; i < 22; i++)
+                {
+                    Catalogue.AddChapter("love-hina", new ChapterEntry { Volume = 3, Number = (6 + i).ToString(), Title = "Day", Date = DateTime.Today.AddDays(-1).AddHours(12).AddMinutes(i), Pages = 2 });
+                }
+                Search search = new Search(website, love.Name, Agent.GetMangaList(website).Single(i => i.NAME == love.Name).URL);
+                MangaInfo info = new MangaInfo();
+                Task<bool> job = Task.Run(() => Agent.GetMangaInfo(search, ref info));
+                Assert.True(job.Wait(60000), "the pages never end");
+                Assert.True(job.Result);
+                Assert.Equal(love.Chapters.Count, info.CHAPTER.Count);
+            }
+            finally
+            {
+                Catalogue.Reset();
+            }
+        }
+
+        // a chapter without a title ("Ch.5" in NekoPost's drop-down), a manga without another name (one paragraph fewer on NiceOppai)
+        [Fact]
+        public void EntriesWithoutATitleOrAnotherName()
+        {
+            Sites.Start();
+            Catalogue.Reset();
+            try
+            {
+                MangaEntry love = Catalogue.Find("love-hina");
+                love.Chapters[4].Title = "";
+                Chapter chap = new Chapter("NekoPost", "http://www.nekopost.net/manga/love-hina/5");
+                Assert.True(Agent.GetChapter(ref chap));
+                Assert.Equal("Love Hina c005", chap.NAME);
+
+                love.AltName = null;
+                MangaInfo info = new MangaInfo();
+                Assert.True(Agent.GetMangaInfo(new Search("NiceOppai", love.Name, "http://www.niceoppai.net/love-hina/"), ref info));
+                Assert.Equal(love.Chapters.Count, info.CHAPTER.Count);
+            }
+            finally
+            {
+                Catalogue.Reset();
+            }
         }
     }
 }

@@ -62,5 +62,28 @@ namespace Manga.Tests
             Assert.Equal(love.Chapters.Count - 1 - ci, follow.CHAPTER.Count);
             Assert.All(follow.CHAPTER, c => Assert.NotEmpty(c.IMG_LIST));
         }
+
+        // a chapter or a manga page that isn't there: the job fails with a reason, instead of giving nothing as done
+        [Theory]
+        [InlineData("Anity", "http://www.anity.net/read/love-hina/99", "http://www.anity.net/manga/no-such")]
+        [InlineData("NekoPost", "http://www.nekopost.net/manga/love-hina/99", "http://www.nekopost.net/manga/no-such")]
+        [InlineData("NiceOppai", "http://www.niceoppai.net/love-hina/99/", "http://www.niceoppai.net/no-such/")]
+        [InlineData("KingsManga", "http://www.kingsmanga.net/2020/01/love-hina-99.html", null)]
+        [InlineData("IndyManga", "http://www.indymanga.com/2020/01/love-hina-99-th.html", "http://www.indymanga.com/search/label/No%20Such")]
+        [InlineData("BoxCartoon", "http://www.boxcartoon.com/love-hina/99/", "http://www.boxcartoon.com/no-such/")]
+        public void MissingPagesFail(string website, string chapter, string manga)
+        {
+            Sites.Start();
+            Catalogue.Reset();
+            Chapter chap = new Chapter(website, chapter);
+            Assert.False(Agent.GetChapter(ref chap));
+            Assert.NotEqual("", chap.ERR_MSG);
+            if (manga != null)
+            {
+                MangaInfo info = new MangaInfo();
+                Assert.False(Agent.GetMangaInfo(new Search(website, "No Such", manga), ref info));
+                Assert.NotEqual("", info.STATUS);
+            }
+        }
     }
 }

@@ -27,6 +27,8 @@ namespace Manga.Tests
             CultureInfo saved = Thread.CurrentThread.CurrentCulture;
             try
             {
+                // the caller's culture, which the list leaves as it found it
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
                 if ((website == "Anity" || website == "NiceOppai") && DateTime.Now.Hour < 4)
                 {
                     // Off Hour: these websites are not asked before 4 am
@@ -43,8 +45,15 @@ namespace Manga.Tests
                     .SelectMany(m => m.Chapters.Where(c => c.Date > old.Date).Select(c => new { Key = m.Id + "/" + c.Number, c.Date }))
                     .OrderByDescending(x => x.Date).Select(x => x.Key).ToList();
                 var found = Agent.GetLastUpdateManga(website, last);
+                Assert.Equal("fr-FR", Thread.CurrentThread.CurrentCulture.Name);
                 Assert.Equal(newer.OrderBy(k => k), found.Select(c => Key(c.URL)).OrderBy(k => k));
                 Assert.All(found, c => Assert.NotEmpty(c.IMG_LIST));
+                if (website == "NiceOppai")
+                {
+                    // the newest keeps the date the list gives it, which the next run looks for with its address
+                    DateTime newest = Catalogue.Manga.SelectMany(m => m.Chapters).Max(c => c.Date);
+                    Assert.Equal(newest.ToString(date, new CultureInfo(culture)), found[0].DATE);
+                }
 
                 // AutoUpdate keeps the first chapter found as the last one: it is the newest, and after it nothing is new
                 Assert.Equal(newer[0], Key(found[0].URL));

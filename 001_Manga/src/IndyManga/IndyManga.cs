@@ -192,11 +192,11 @@ namespace Manga.Website.TH
                         if (!bFound) mangaInfo.CHAPTER.Add(chap);
                     }
                     if (hNodeList.Count < 20) break;
-                    date = date.AddDays(-1);
-                    URL = mangaUrl + "&updated-max=" + date.ToString("yyyy-MM-dd", new CultureInfo("en-US")) + "T14%3A49%3A00%2B07%3A00";
+                    HtmlNode published = hNodeList[hNodeList.Count - 1].SelectSingleNode("../..//abbr[@class='published']");
+                    URL = mangaUrl + "&updated-max=" + System.Web.HttpUtility.UrlEncode(published.Attributes["title"].Value);
                 }
             }
-            catch (Exception e) { Console.WriteLine("GetMangaInfo():" + e.Message + ":" + e.StackTrace); }
+            catch (Exception e) { Console.WriteLine("GetMangaInfo():" + e.Message + ":" + e.StackTrace); throw; }
             return mangaInfo;
         }
 
@@ -254,6 +254,8 @@ namespace Manga.Website.TH
             catch (Exception e)
             {
                 Console.WriteLine("GetChapter():" + e.Message + ":" + e.StackTrace);
+                chap.ERR_MSG = e.Message;
+                chap.IMG_LIST.Clear();
             }
         }
 

@@ -29,13 +29,13 @@ namespace MangaSites
             }
             if (req.Host == "fs2.nekopost.net")
             {
-                // /cover/<id>.jpg and /nekopost_bak/<page_dir>/<pid>/<cid>/<nn>.jpg
+                // /cover/<id>.jpg and /<page_dir><pid>/<cid>/<nn>.jpg, page_dir "nekopost_bak/project_list/"
                 if (seg.Length == 2 && seg[0] == "cover" && Catalogue.Find(seg[1].Replace(".jpg", "")) != null)
                 {
                     return Reply.Jpeg(Catalogue.Find(seg[1].Replace(".jpg", "")).Name);
                 }
                 ChapterEntry c = null;
-                MangaEntry m = seg.Length >= 4 && seg[0] == "nekopost_bak" ? FindChapter(seg[seg.Length - 2], out c) : null;
+                MangaEntry m = seg.Length == 5 && seg[0] == "nekopost_bak" && seg[1] == "project_list" ? FindChapter(seg[seg.Length - 2], out c) : null;
                 if (m == null || m.Id != seg[seg.Length - 3])
                 {
                     return Reply.NotFound();
@@ -149,18 +149,18 @@ namespace MangaSites
         {
             StringBuilder sb = new StringBuilder("<html>\n<head>\n<meta charset=\"utf-8\">\n<title>").Append(Enc(m.Name)).Append(" | NekoPost</title>\n");
             sb.Append("<script type=\"text/javascript\">var pid=\"").Append(m.Id).Append("\";var cid=\"").Append(Cid(m, c)).Append("\";var cname=\"").Append(c.Number);
-            sb.Append("\";var page_server=\"fs003\";var page_dir=\"project_list\"; var page_gid=\"").Append(Cid(m, c)).Append("\";var page_drm=\"0\";</script>\n");
+            sb.Append("\";var page_server=\"fs003\";var page_dir=\"nekopost_bak/project_list/\"; var page_gid=\"").Append(Cid(m, c)).Append("\";var page_drm=\"0\";</script>\n");
             sb.Append("</head>\n<body>\n<select id=\"dropdown_chapter\"></select> <select id=\"dropdown_page\"></select>\n<div id=\"page_area\"></div>\n</body>\n</html>");
             return sb.ToString();
         }
 
-        // the project's chapters (ajax) for the reader's drop-down
+        // the project's chapters (ajax) for the reader's drop-down: "Ch.<n> - <title>", "Ch.<n>" when it has no title
         private static string ChapterData(MangaEntry m)
         {
             StringBuilder sb = new StringBuilder("<select id=\"dropdown_chapter\">\n");
             foreach (ChapterEntry c in Enumerable.Reverse(m.Chapters))
             {
-                sb.Append("<option value=\"").Append(c.Number).Append("\">Ch.").Append(c.Number).Append(" - ").Append(Enc(c.Title)).Append("</option>\n");
+                sb.Append("<option value=\"").Append(c.Number).Append("\">Ch.").Append(c.Number).Append(string.IsNullOrEmpty(c.Title) ? "" : " - " + Enc(c.Title)).Append("</option>\n");
             }
             sb.Append("</select>");
             return sb.ToString();

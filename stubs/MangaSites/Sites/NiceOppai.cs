@@ -107,7 +107,7 @@ namespace MangaSites
             return sb.Append(Foot(more ? URL + "manga-list/" + (page + 1) + "/" : null)).ToString();
         }
 
-        // the manga page: ten details paragraphs (the scraper reads 3 writer, 5 categories, 9 status), then its chapters newest first, paged
+        // the manga page: ten details paragraphs (the scraper reads 3 writer, 5 categories, 9 status; no other-name one when it has none), then its chapters newest first, paged
         private static string MangaPage(MangaEntry m, int page)
         {
             StringBuilder sb = new StringBuilder(Head(m.Name + " | NiceOppai"));
@@ -115,7 +115,10 @@ namespace MangaSites
             sb.Append("<div class=\"wpm_pag mng_det\">\n<div class=\"cvr_ara\"><img class=\"cvr\" src=\"").Append(URL).Append("wp-manga/cover/").Append(m.Id).Append(".jpg\"></div>\n");
             sb.Append("<div class=\"det\">\n");
             sb.Append("<p><b>ชื่อเรื่อง:</b> ").Append(Enc(m.Name)).Append("</p>\n");
-            sb.Append("<p><b>ชื่ออื่น:</b> ").Append(Enc(m.AltName)).Append("</p>\n");
+            if (!string.IsNullOrEmpty(m.AltName))
+            {
+                sb.Append("<p><b>ชื่ออื่น:</b> ").Append(Enc(m.AltName)).Append("</p>\n");
+            }
             sb.Append("<p><b>ผู้แต่ง:</b> ").Append(Enc(m.Author)).Append("</p>\n");
             sb.Append("<p><b>ผู้เขียน:</b> ").Append(Enc(m.Artist)).Append("</p>\n");
             sb.Append("<p><b>ประเภท:</b> ").Append(Enc(m.Type)).Append("</p>\n");

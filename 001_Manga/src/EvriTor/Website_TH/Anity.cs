@@ -152,6 +152,7 @@ namespace Manga.Website.TH
                 }
                 int i = 0;
                 HtmlNodeCollection info = html.DocumentNode.SelectNodes("//table[@width='888']//td");
+                if (info != null)
                 foreach (HtmlNode node in info)
                 {
                     i++;
@@ -209,14 +210,15 @@ namespace Manga.Website.TH
                             chap.WEBSITE = WEBSITE_NAME;
                             mangaInfo.CHAPTER.Add(chap);
                         }
-                        j++;
                     }
+                    j++;
                 }
 
             }
             catch (Exception ex)
             {
                 Console.WriteLine("GetMangaInfo():" + ex.Message + ":" + ex.StackTrace);
+                throw;
             }
             return mangaInfo;
         }
@@ -285,6 +287,8 @@ namespace Manga.Website.TH
             catch (Exception ex)
             {
                 Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace);
+                chap.ERR_MSG = ex.Message;
+                chap.IMG_LIST.Clear();
             }
         }
 
@@ -323,6 +327,7 @@ namespace Manga.Website.TH
                 return result;
             }
 
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             try
             {
                 System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
@@ -347,7 +352,8 @@ namespace Manga.Website.TH
                 {
                     String ChapUrl = WEBSITE_URL + td.ChildNodes[1].Attributes["href"].Value.Substring(1).Trim();
                     String Date = td.ParentNode.ChildNodes[2].InnerText.Trim();
-                    DateTime CheckDate = DateTime.ParseExact(Date, "dd/MM/yyyy HH:mm", System.Threading.Thread.CurrentThread.CurrentCulture);
+                    DateTime CheckDate;
+                    if (!DateTime.TryParseExact(Date, "dd/MM/yyyy HH:mm", System.Threading.Thread.CurrentThread.CurrentCulture, System.Globalization.DateTimeStyles.None, out CheckDate)) continue;
 
                     if (LastUpdate.CompareTo(CheckDate) < 0)
                     {
@@ -374,6 +380,10 @@ namespace Manga.Website.TH
             catch (Exception ex)
             {
                 Console.WriteLine("GetLastUpdateManga():" + ex.Message + ":" + ex.StackTrace);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
             return result;
         }

@@ -185,7 +185,8 @@ namespace Manga.Website.TH
                     {
                         break;
                     }
-                    url = info_url + "&updated-max=" + day.ToString("yyyy-MM-dd", new System.Globalization.CultureInfo("en-US")) + "T14%3A49%3A00%2B07%3A00";
+                    HtmlAgilityPack.HtmlNode published = chapters[chapters.Count - 1].SelectSingleNode("../..//abbr[@class='published']");
+                    url = info_url + "&updated-max=" + HttpUtility.UrlEncode(published.Attributes["title"].Value);
                 }
             }
             catch (Exception ex)
@@ -238,6 +239,8 @@ namespace Manga.Website.TH
             catch (Exception ex)
             {
                 Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace);
+                chap.ERR_MSG = ex.Message;
+                chap.IMG_LIST.Clear();
             }
         }
 

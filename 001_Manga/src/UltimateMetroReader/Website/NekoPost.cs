@@ -138,6 +138,7 @@ namespace Manga.Website.TH
 
                 int idx = 0;
                 HtmlAgilityPack.HtmlNodeCollection info_table = doc.DocumentNode.SelectNodes("//div[@class='project_desc']//table//td");
+                if (info_table != null)
                 foreach (HtmlAgilityPack.HtmlNode info_nl in info_table)
                 {
                     idx++;
@@ -178,6 +179,7 @@ namespace Manga.Website.TH
             catch (Exception ex)
             {
                 Console.WriteLine("GetMangaInfo():" + ex.Message + ":" + ex.StackTrace);
+                throw;
             }
             return info;
         }
@@ -247,7 +249,7 @@ namespace Manga.Website.TH
                 rootN = conv.DocumentNode.SelectSingleNode("//option[@value='" + _ALIASCHAPTER + "']");
                 chapTitle = rootN.NextSibling.InnerText;
                 start = chapTitle.IndexOf("- ");
-                _ALIASTITLE = chapTitle.Substring(start + 2);
+                _ALIASTITLE = start == -1 ? "" : chapTitle.Substring(start + 2);
 
                 //CHAP NAME
                 chap.NAME = Utils.FormatChapterName(_MANGANAME, _ALIASNAME, _ALIASCHAPTER, _ALIASTITLE);
@@ -257,7 +259,7 @@ namespace Manga.Website.TH
 
                 //IMG
                 string html3 = "http://www.nekopost.net/project/ajaxPageData/" + _CID + "/" + _PAGESERVER;
-                string pathCover = "http://fs2.nekopost.net/nekopost_bak/" + _PAGEDIR + "/" + _PID + "/" + _CID + "/";
+                string pathCover = "http://fs2.nekopost.net/" + _PAGEDIR + _PID + "/" + _CID + "/";
                 mangaHtml = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(html3));
                 conv.LoadHtml(mangaHtml);
                 var rootNodes = conv.DocumentNode.SelectNodes("//option");//<option alt="01.jpg" value="2">Ch.1-P.0{ 1/102 }</option>
@@ -272,6 +274,8 @@ namespace Manga.Website.TH
             catch (Exception ex)
             {
                 Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace);
+                chap.ERR_MSG = ex.Message;
+                chap.IMG_LIST.Clear();
             }
         }
 

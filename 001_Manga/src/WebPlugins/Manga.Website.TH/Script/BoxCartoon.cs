@@ -179,7 +179,7 @@ namespace Manga.Website.TH
                 }
             }
             catch (Exception ex)
-            { Console.WriteLine("GetMangaInfo():" + ex.Message + ":" + ex.StackTrace); }
+            { Console.WriteLine("GetMangaInfo():" + ex.Message + ":" + ex.StackTrace); throw; }
             return manga_info;
         }
 
@@ -245,7 +245,7 @@ namespace Manga.Website.TH
 
             }
             catch (Exception ex)
-            { Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace); }
+            { Console.WriteLine("GetChapter():" + ex.Message + ":" + ex.StackTrace); chap.ERR_MSG = ex.Message; chap.IMG_LIST.Clear(); }
         }
 
         /******************************************
