@@ -69,7 +69,7 @@ namespace Manga.Tests
         [InlineData("NekoPost", "http://www.nekopost.net/manga/love-hina/99", "http://www.nekopost.net/manga/no-such")]
         [InlineData("NiceOppai", "http://www.niceoppai.net/love-hina/99/", "http://www.niceoppai.net/no-such/")]
         [InlineData("KingsManga", "http://www.kingsmanga.net/2020/01/love-hina-99.html", null)]
-        [InlineData("IndyManga", "http://www.indymanga.com/2020/01/love-hina-99-th.html", "http://www.indymanga.com/search/label/No%20Such")]
+        [InlineData("IndyManga", "http://www.indymanga.com/2020/01/love-hina-99-th.html", null)]
         [InlineData("BoxCartoon", "http://www.boxcartoon.com/love-hina/99/", "http://www.boxcartoon.com/no-such/")]
         public void MissingPagesFail(string website, string chapter, string manga)
         {

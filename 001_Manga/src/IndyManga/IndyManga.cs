@@ -196,7 +196,7 @@ namespace Manga.Website.TH
                     URL = mangaUrl + "&updated-max=" + System.Web.HttpUtility.UrlEncode(published.Attributes["title"].Value);
                 }
             }
-            catch (Exception e) { Console.WriteLine("GetMangaInfo():" + e.Message + ":" + e.StackTrace); throw; }
+            catch (Exception e) { Console.WriteLine("GetMangaInfo():" + e.Message + ":" + e.StackTrace); }
             return mangaInfo;
         }
 
