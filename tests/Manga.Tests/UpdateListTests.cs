@@ -65,6 +65,35 @@ namespace Manga.Tests
             }
         }
 
+        // NiceOppai: two new chapters without pages yet; the second gets its own retries (a second apart) after the first gave up
+        [Fact]
+        public void EachChapterHasItsRetries()
+        {
+            Sites.Start();
+            Catalogue.Reset();
+            int max = Option.MAX_RETRY;
+            try
+            {
+                if (DateTime.Now.Hour < 4)
+                {
+                    return;
+                }
+                Option.MAX_RETRY = 1;
+                Catalogue.Find("one-piece").Chapters.Last().Pages = 0;
+                Catalogue.Find("love-hina").Chapters.Last().Pages = 0;
+                ChapterEntry old = Catalogue.Find("fairy-tail").Chapters.Last();
+                Chapter last = new Chapter("NiceOppai", "http://www.niceoppai.net/fairy-tail/4/") { DATE = old.Date.ToString("MMM dd, yyyy", new CultureInfo("en-US")) };
+                DateTime start = DateTime.Now;
+                Assert.Empty(Agent.GetLastUpdateManga("NiceOppai", last));
+                Assert.True(DateTime.Now - start >= TimeSpan.FromSeconds(2));
+            }
+            finally
+            {
+                Option.MAX_RETRY = max;
+                Catalogue.Reset();
+            }
+        }
+
         // "<manga id>/<chapter number>", the end of a chapter's address on every one of these websites
         private static string Key(string url)
         {
