@@ -387,6 +387,11 @@ namespace Manga.Website.TH
                         break;
                     }
                 }
+                if (UpdateList.Count > 0)
+                {
+                    Manga.Objects.Chapter c = UpdateList[0];
+                    c.DATE = DateTime.Now.ToString(date_format);
+                }
             }
             catch (Exception e)
             {

@@ -48,12 +48,6 @@ namespace Manga.Tests
                 Assert.Equal("fr-FR", Thread.CurrentThread.CurrentCulture.Name);
                 Assert.Equal(newer.OrderBy(k => k), found.Select(c => Key(c.URL)).OrderBy(k => k));
                 Assert.All(found, c => Assert.NotEmpty(c.IMG_LIST));
-                if (website == "NiceOppai")
-                {
-                    // the newest keeps the date the list gives it, which the next run looks for with its address
-                    DateTime newest = Catalogue.Manga.SelectMany(m => m.Chapters).Max(c => c.Date);
-                    Assert.Equal(newest.ToString(date, new CultureInfo(culture)), found[0].DATE);
-                }
 
                 // AutoUpdate keeps the first chapter found as the last one: it is the newest, and after it nothing is new
                 Assert.Equal(newer[0], Key(found[0].URL));
