@@ -95,7 +95,7 @@ namespace Manga.Common
                 {
                     Console.WriteLine("-------------------------------");
 
-                    index = r.Next(0, mangaInfo.Count - 1);
+                    index = r.Next(0, mangaInfo.Count);
                     MangaInfo info = mangaInfo[index];
 
                     Search src = new Search(info.WEBSITE, info.NAME, info.URL);
@@ -136,19 +136,26 @@ namespace Manga.Common
                         string[] urls = info.URL.Split('/');
 
                         Console.WriteLine("TEST: " + type.Name + ": [Detect][MangaInfo] : " + info.URL + "[" + urls.Length + "]");
-                        object[] argv = { info.URL };
-                        object detect = (object)method.Invoke(null, argv);
-                        if (detect == null)
+                        try
                         {
-                            Console.WriteLine("ERROR: " + type.Name + ": Detect : NULL");
+                            object[] argv = { info.URL };
+                            object detect = (object)method.Invoke(null, argv);
+                            if (detect == null)
+                            {
+                                Console.WriteLine("ERROR: " + type.Name + ": Detect : NULL");
+                            }
+                            else if (detect.GetType() == (typeof(Search)))
+                            {
+                                Console.WriteLine("TEST: " + type.Name + ": Detect : OK");
+                            }
+                            else
+                            {
+                                Console.WriteLine("ERROR: " + type.Name + ": Detect: " + detect.GetType());
+                            }
                         }
-                        else if (detect.GetType() == (typeof(Search)))
+                        catch (Exception ex)
                         {
-                            Console.WriteLine("TEST: " + type.Name + ": Detect : OK");
-                        }
-                        else
-                        {
-                            Console.WriteLine("ERROR: " + type.Name + ": Detect: " + detect.GetType());
+                            Console.WriteLine("ERROR: " + type.Name + ": Detect : " + ex.Message);
                         }
                     }
                     else
@@ -160,7 +167,7 @@ namespace Manga.Common
 
 
                     // GetChapter
-                    index = r.Next(0, info.CHAPTER.Count - 1);
+                    index = r.Next(0, info.CHAPTER.Count);
                     Chapter chap = (Chapter)info.CHAPTER[index];
 
                     method = type.GetMethod("GetChapter");
@@ -200,19 +207,26 @@ namespace Manga.Common
                         string[] urls = chap.URL.Split('/');
 
                         Console.WriteLine("TEST: " + type.Name + ": [Detect][MangaInfo] : " + chap.URL + "[" + urls.Length + "]");
-                        object[] argv = { chap.URL };
-                        object detect = (object)method.Invoke(null, argv);
-                        if (detect == null)
+                        try
                         {
-                            Console.WriteLine("ERROR: " + type.Name + ": Detect : NULL");
+                            object[] argv = { chap.URL };
+                            object detect = (object)method.Invoke(null, argv);
+                            if (detect == null)
+                            {
+                                Console.WriteLine("ERROR: " + type.Name + ": Detect : NULL");
+                            }
+                            else if (detect.GetType() == (typeof(Chapter)))
+                            {
+                                Console.WriteLine("TEST: " + type.Name + ": Detect : OK");
+                            }
+                            else
+                            {
+                                Console.WriteLine("ERROR: " + type.Name + ": Detect : " + detect.GetType());
+                            }
                         }
-                        else if (detect.GetType() == (typeof(Chapter)))
+                        catch (Exception ex)
                         {
-                            Console.WriteLine("TEST: " + type.Name + ": Detect : OK");
-                        }
-                        else
-                        {
-                            Console.WriteLine("ERROR: " + type.Name + ": Detect : " + detect.GetType());
+                            Console.WriteLine("ERROR: " + type.Name + ": Detect : " + ex.Message);
                         }
                     }
                     else
@@ -226,17 +240,23 @@ namespace Manga.Common
                 if (method != null)
                 {
                     Console.WriteLine("TEST: " + type.Name + ": [Search] 'love'");
-
-                    object[] argv = { "love" };
-                    List<Search> search = (List<Search>)method.Invoke(null, argv);
-
-                    if (search.Count == 0)
+                    try
                     {
-                        Console.WriteLine("WARN: " + type.Name + ": Search Found : " + search.Count);
+                        object[] argv = { "love" };
+                        List<Search> search = (List<Search>)method.Invoke(null, argv);
+
+                        if (search.Count == 0)
+                        {
+                            Console.WriteLine("WARN: " + type.Name + ": Search Found : " + search.Count);
+                        }
+                        else
+                        {
+                            Console.WriteLine("TEST: " + type.Name + ": Search Found : " + search.Count);
+                        }
                     }
-                    else
+                    catch (Exception ex)
                     {
-                        Console.WriteLine("TEST: " + type.Name + ": Search Found : " + search.Count);
+                        Console.WriteLine("ERROR: " + type.Name + ": Search : " + ex.Message);
                     }
                 }
                 else
@@ -416,11 +436,18 @@ namespace Manga.Common
                         MethodInfo method = type.GetMethod("Search", new Type[] { typeof(string) });
                         if (method != null)
                         {
-                            object[] argv = { keyword };
-                            List<Search> found = (List<Search>)method.Invoke(null, argv);
-                            lock (lists)
+                            try
                             {
-                                lists.AddRange(found);
+                                object[] argv = { keyword };
+                                List<Search> found = (List<Search>)method.Invoke(null, argv);
+                                lock (lists)
+                                {
+                                    lists.AddRange(found);
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                Console.WriteLine("ERROR: " + type.Name + ": Search : " + ex.Message);
                             }
                         }
                     }
