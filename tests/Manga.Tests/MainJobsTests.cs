@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -68,6 +69,23 @@ namespace Manga.Tests
                 Application.DoEvents();
                 Thread.Sleep(10);
             }
+        }
+
+        // answers, in turn, the modal windows of a type that the test thread opens
+        private static System.Windows.Forms.Timer Answer(string type, System.Collections.Generic.List<string> seen, params DialogResult[] results)
+        {
+            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 };
+            answer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == type && f.DialogResult == DialogResult.None);
+                if (form != null)
+                {
+                    seen.Add(form.Text);
+                    form.DialogResult = results[Math.Min(seen.Count, results.Length) - 1];
+                }
+            };
+            answer.Start();
+            return answer;
         }
 
         private static string LoveHinaUrl()
@@ -148,6 +166,34 @@ namespace Manga.Tests
             Assert.Equal(queued.URL, ((MangaInfo)saved[info.URL]).URL_LAST_CHAPTER);
         }
 
+        // email-send on: a new chapter whose pages are not found stays a plain NEW job, not one queued to be emailed
+        [Fact]
+        public void FollowedManga_ChapterWithNoPages_IsNotQueuedForEmail()
+        {
+            Chapter newest = LoveHina(0);
+            MangaInfo info = new MangaInfo { WEBSITE = "MangaFox", NAME = "Love Hina", URL = LoveHinaUrl(), URL_LAST_CHAPTER = newest.URL };
+            info.FOLLOW_STATUS = MangaInfo.FOLLOW_STATUS_TYPE.FOLLOW;
+            FormMain.follow = new Hashtable { { info.URL, info } };
+            Catalogue.AddChapter("love-hina", new ChapterEntry { Volume = 2, Number = "6", Title = "New", Date = DateTime.Now, Pages = 0 });
+            Option.ALERT_EMAIL_SEND_DL_FLAG = true;
+            int retry = Option.MAX_RETRY;
+            Option.MAX_RETRY = 0;
+            ListView jobs = Get<ListView>("listViewJobs");
+            try
+            {
+                Run("AutoUpdateFollow", null, () => jobs.Items.Count > 0).Abort();
+            }
+            finally
+            {
+                Option.MAX_RETRY = retry;
+            }
+
+            Chapter queued = (Chapter)jobs.Items.Cast<ListViewItem>().Single().Tag;
+            Assert.Equal(Chapter.Status.NEW, queued.STATUS);
+            Assert.False(queued.EMAIL);
+            Assert.Empty(Get<System.Collections.Generic.List<Chapter>>("thread_pool"));
+        }
+
         [Fact]
         public void Search_NeedsThreeLettersAndFindsOnTheChosenWebsites()
         {
@@ -166,6 +212,41 @@ namespace Manga.Tests
             Assert.Equal("Love Hina", search.NAME);
         }
     
+        // a website whose search fails on a network error (the Chilkat stand-in's proxy is down) is skipped; a brace in the keyword
+        [Fact]
+        public void Search_FailingWebsiteIsSkipped_BraceInKeyword()
+        {
+            ListView found = Get<ListView>("listViewSearch");
+            MethodInfo search = typeof(FormMain).GetMethod("DoSearch", BindingFlags.NonPublic | BindingFlags.Instance);
+            Option.WEBSITE_SEARCH = new ArrayList { "EXHentaiGalleries", "BATOTO" };
+            Option.USE_PROXY = true;  // the program's own requests still reach the stand-in
+            Option.PROXY_HOST = "127.0.0.1";
+            Option.PROXY_PORT = Sites.Start();
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", 1);
+            // the test host outlives a thread's unhandled exception, the program does not
+            object unhandled = null;
+            UnhandledExceptionEventHandler crash = (s, e) => unhandled = e.ExceptionObject;
+            AppDomain.CurrentDomain.UnhandledException += crash;
+            try
+            {
+                Get<TextBox>("textBoxKeyword").Text = "love";
+                search.Invoke(main, null);
+                Assert.Null(unhandled);
+                Assert.Equal("BATOTO", ((Search)found.Items.Cast<ListViewItem>().Single().Tag).WEBSITE);
+
+                Get<TextBox>("textBoxKeyword").Text = "love {";
+                search.Invoke(main, null);
+                Assert.StartsWith("Search 'love {' Found [0]", Get<ToolStripStatusLabel>("toolStripStatusLabelLog").Text);
+                Assert.True(Get<Button>("buttonSearch").Enabled);
+            }
+            finally
+            {
+                AppDomain.CurrentDomain.UnhandledException -= crash;
+                WebRequest.DefaultWebProxy = proxy;
+            }
+        }
+
         [Fact]
         public void ClipboardChapterUrl_OpensFormDownload()
         {
@@ -173,20 +254,37 @@ namespace Manga.Tests
             Option.AUTO_DETECT_CLIPBOARD = true;
             Option.PASS = true;
             Option.WEBSITE_DETECT = new ArrayList { "MangaFox" };
-            typeof(FormMain).GetField("clipboard_time", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, DateTime.Now.AddMinutes(-1));
-            Clipboard.SetText(chap.URL);
+            foreach (string url in new[] { chap.URL, chap.URL.Replace("http:", "https:") })
+            {
+                typeof(FormMain).GetField("clipboard_time", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, DateTime.Now.AddMinutes(-1));
+                Clipboard.SetText(url);
 
-            Message m = Message.Create(main.Handle, 0x308, IntPtr.Zero, IntPtr.Zero);
-            typeof(FormMain).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { m });
-            FormDownload dl = null;
-            Wait(() => (dl = Application.OpenForms.OfType<FormDownload>().FirstOrDefault()) != null);
-            // FormMain's own FormClosed handler runs first, on the clipboard thread: wait for it to end.
-            bool closed = false;
-            dl.FormClosed += (s, e) => closed = true;
-            dl.Invoke(new Action(dl.Close));
-            Wait(() => closed);
+                Message m = Message.Create(main.Handle, 0x308, IntPtr.Zero, IntPtr.Zero);
+                typeof(FormMain).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { m });
+                FormDownload dl = null;
+                Wait(() => (dl = Application.OpenForms.OfType<FormDownload>().FirstOrDefault()) != null);
+                Assert.EndsWith(url, dl.Text);
+                // FormMain's own FormClosed handler runs first, on the clipboard thread: wait for it to end.
+                bool closed = false;
+                dl.FormClosed += (s, e) => closed = true;
+                dl.Invoke(new Action(dl.Close));
+                Wait(() => closed);
+            }
         }
     
+        // the user says Yes to an update but the updater is missing: an error is shown and the program is not closed
+        [Fact]
+        public void Update_UpdaterMissing_IsAnError()
+        {
+            System.Collections.Generic.List<string> boxes = new System.Collections.Generic.List<string>();
+            System.Windows.Forms.Timer answer = Answer("MessageBoxForm", boxes, DialogResult.Yes, DialogResult.OK);
+            bool close = (bool)typeof(FormMain).GetMethod("DownloadUpdate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, null);
+            answer.Dispose();
+
+            Assert.False(close);
+            Assert.Equal(new[] { "Question", "Error" }, boxes);
+        }
+
         // the ULTIMATE "test websites" (Ctrl+F2), run by calling it: a website chosen in SelectWebsiteForm's grouped list
         [Fact]
         public void TestWebsites_ChosenWebsiteRunsToTheEnd()
@@ -205,6 +303,38 @@ namespace Manga.Tests
 
             Assert.Contains("TEST: BATOTO : FINISH", log.ToString());
             Assert.DoesNotContain("ERROR:", log.ToString());
+
+            // the network goes down as a website's search starts: the search fails, the test goes on
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            int delay = Manga.Website.HENG.EXHentaiGalleries.DELAY_PAGE;
+            Manga.Website.HENG.EXHentaiGalleries.DELAY_PAGE = 0;
+            log = new ProxyDownAtSearch();
+            Console.SetOut(log);
+            System.Windows.Forms.Timer pages = Answer("FormPage", new System.Collections.Generic.List<string>(), DialogResult.Cancel);
+            try
+            {
+                Agent.TestWebsite("EXHentaiGalleries");
+            }
+            finally
+            {
+                pages.Dispose();
+                WebRequest.DefaultWebProxy = proxy;
+                Manga.Website.HENG.EXHentaiGalleries.DELAY_PAGE = delay;
+            }
+            Assert.Contains("ERROR: EXHentaiGalleries: Search", log.ToString());
+            Assert.Contains("TEST: FINISH", log.ToString());
+        }
+
+        private class ProxyDownAtSearch : StringWriter
+        {
+            public override void WriteLine(string value)
+            {
+                base.WriteLine(value);
+                if (value.Contains("[Search]"))
+                {
+                    WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", 1);
+                }
+            }
         }
     }
 }

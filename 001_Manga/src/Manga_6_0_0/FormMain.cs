@@ -137,9 +137,10 @@ namespace Manga
                 {
                     Process.Start(startInfo);
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    Utils.ShowError("Start Update Error!: " + ex.Message);
+                    return false;
                 }
                 return true;
             }
@@ -585,7 +586,7 @@ namespace Manga
                 if (iData.GetDataPresent(DataFormats.Text))
                 {
                     text = (String)iData.GetData(DataFormats.Text);
-                    if (!text.StartsWith("http:") && !text.StartsWith("www."))
+                    if (!text.StartsWith("http:") && !text.StartsWith("https:") && !text.StartsWith("www."))
                     {
                         return;
                     }
@@ -1007,8 +1008,12 @@ namespace Manga
                         Thread.Sleep(10);
                         continue;
                     }
-                    Chapter chap = thread_pool[0];
-                    thread_pool.RemoveAt(0);
+                    Chapter chap = null;
+                    lock (thread_pool)
+                    {
+                        chap = thread_pool[0];
+                        thread_pool.RemoveAt(0);
+                    }
                     TrackedThread th = new TrackedThread(new ParameterizedThreadStart(DownloadJobs));
                     th.Thread.Start(chap);
                     if (form_queues != null)
@@ -1206,7 +1211,10 @@ namespace Manga
                     {
                         if (chap.EMAIL)
                         {
-                            email_thread_pool.Add(chap);
+                            lock (email_thread_pool)
+                            {
+                                email_thread_pool.Add(chap);
+                            }
                         }
                     }
                     toolStripStatusLabelLog.Text = "Total Job Waiting is " + thread_pool.Count;
@@ -1315,14 +1323,20 @@ namespace Manga
                         chap.STATUS = Chapter.Status.WAIT;
                         item.Text = chap.STATUS.ToString();
                         item.ImageKey = chap.STATUS.ToString();
-                        thread_pool.Add(chap);
+                        lock (thread_pool)
+                        {
+                            thread_pool.Add(chap);
+                        }
                     }
                     else
                     {
                         chap.STATUS = Chapter.Status.WAIT;
                         item.Text = chap.STATUS.ToString();
                         item.ImageKey = chap.STATUS.ToString();
-                        thread_pool.Add(chap);
+                        lock (thread_pool)
+                        {
+                            thread_pool.Add(chap);
+                        }
                     }
                 }
                 item.Checked = false;
@@ -1356,20 +1370,23 @@ namespace Manga
                 }
                 if (!abort)
                 {
-                    Chapter chap2 = null;
-                    foreach (Chapter include in thread_pool)
+                    lock (thread_pool)
                     {
-                        if (include.URL == chap.URL)
+                        Chapter chap2 = null;
+                        foreach (Chapter include in thread_pool)
                         {
-                            chap2 = include;
-                            item.Text = include.STATUS.ToString();
-                            item.ImageKey = include.STATUS.ToString();
-                            break;
+                            if (include.URL == chap.URL)
+                            {
+                                chap2 = include;
+                                item.Text = include.STATUS.ToString();
+                                item.ImageKey = include.STATUS.ToString();
+                                break;
+                            }
                         }
-                    }
-                    if (chap2 != null)
-                    {
-                        thread_pool.Remove(chap2);
+                        if (chap2 != null)
+                        {
+                            thread_pool.Remove(chap2);
+                        }
                     }
                 }
                 item.Checked = false;
@@ -1665,7 +1682,7 @@ namespace Manga
                     }
                 }
             }
-            WriteLog(String.Format("Search '" + textBoxKeyword.Text + "' Found [{0}] MangaInfo and [{1}] Manga Chapter ({2:0.00} secs) from {3} website ({4}).", manga, managchapter, agent.total_mins, Option.WEBSITE_SEARCH.Count, Agent.GetSearchWebsite()));
+            WriteLog(String.Format("Search '{5}' Found [{0}] MangaInfo and [{1}] Manga Chapter ({2:0.00} secs) from {3} website ({4}).", manga, managchapter, agent.total_mins, Option.WEBSITE_SEARCH.Count, Agent.GetSearchWebsite(), textBoxKeyword.Text));
             listViewSearch.BeginUpdate();
             listViewSearch.Items.Clear();
             listViewSearch.Items.AddRange(items);
@@ -2176,14 +2193,20 @@ namespace Manga
                         chap.STATUS = Chapter.Status.WAIT;
                         item.Text = chap.STATUS.ToString();
                         item.ImageKey = chap.STATUS.ToString();
-                        thread_pool.Add(chap);
+                        lock (thread_pool)
+                        {
+                            thread_pool.Add(chap);
+                        }
                     }
                     else
                     {
                         chap.STATUS = Chapter.Status.WAIT;
                         item.Text = chap.STATUS.ToString();
                         item.ImageKey = chap.STATUS.ToString();
-                        thread_pool.Add(chap);
+                        lock (thread_pool)
+                        {
+                            thread_pool.Add(chap);
+                        }
                     }
                 }
                 else if (chap.STATUS == Chapter.Status.DOWNLOAD || chap.STATUS == Chapter.Status.WAIT)
@@ -2460,7 +2483,7 @@ namespace Manga
                                         {
                                             chapter.STATUS = Chapter.Status.QUEUE;
                                         }
-                                        if (Option.ALERT_EMAIL_SEND_DL_FLAG)
+                                        if (Option.ALERT_EMAIL_SEND_DL_FLAG && chapter.IMG_LIST.Count > 0)
                                         {
                                             ListViewItem item = new ListViewItem();
                                             item.Group = listViewJobs.Groups[chapter.WEBSITE];
@@ -2496,9 +2519,12 @@ namespace Manga
                                 AddListviewJobs(toupdate_item.ToArray());
                                 if (Option.ALERT_EMAIL_SEND_DL_FLAG)
                                 {
-                                    foreach (Chapter chap in toupdate_chap)
+                                    lock (thread_pool)
                                     {
-                                        thread_pool.Add(chap);
+                                        foreach (Chapter chap in toupdate_chap)
+                                        {
+                                            thread_pool.Add(chap);
+                                        }
                                     }
                                 }
 
