@@ -136,6 +136,16 @@ namespace Manga.Tests
                 Assert.Equal("", dl.chap.NAME);
                 Assert.True(File.Exists(dl.chap.SAVE_PATH + "\\001.jpg"));
                 Assert.True(Directory.Exists(other));
+
+                // the download job moves it beside the website's other chapters, which stay
+                string saved = Option.SAVE_PATH + "\\MangaReader\\Love Hina c002";
+                Directory.CreateDirectory(saved);
+                Option.ALERT_DOWNLOAD_MSG = false;
+                Option.ALERT_DOWNLOAD_SOUND = false;
+                Thread th = new Thread(() => typeof(FormMain).GetMethod("DownloadJobs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { dl.chap }));
+                th.Start();
+                Pump(() => !th.IsAlive);
+                Assert.True(Directory.Exists(saved));
             }
             finally
             {

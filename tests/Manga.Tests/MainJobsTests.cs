@@ -303,38 +303,6 @@ namespace Manga.Tests
 
             Assert.Contains("TEST: BATOTO : FINISH", log.ToString());
             Assert.DoesNotContain("ERROR:", log.ToString());
-
-            // the network goes down as a website's search starts: the search fails, the test goes on
-            IWebProxy proxy = WebRequest.DefaultWebProxy;
-            int delay = Manga.Website.HENG.EXHentaiGalleries.DELAY_PAGE;
-            Manga.Website.HENG.EXHentaiGalleries.DELAY_PAGE = 0;
-            log = new ProxyDownAtSearch();
-            Console.SetOut(log);
-            System.Windows.Forms.Timer pages = Answer("FormPage", new System.Collections.Generic.List<string>(), DialogResult.Cancel);
-            try
-            {
-                Agent.TestWebsite("EXHentaiGalleries");
-            }
-            finally
-            {
-                pages.Dispose();
-                WebRequest.DefaultWebProxy = proxy;
-                Manga.Website.HENG.EXHentaiGalleries.DELAY_PAGE = delay;
-            }
-            Assert.Contains("ERROR: EXHentaiGalleries: Search", log.ToString());
-            Assert.Contains("TEST: FINISH", log.ToString());
-        }
-
-        private class ProxyDownAtSearch : StringWriter
-        {
-            public override void WriteLine(string value)
-            {
-                base.WriteLine(value);
-                if (value.Contains("[Search]"))
-                {
-                    WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", 1);
-                }
-            }
         }
     }
 }

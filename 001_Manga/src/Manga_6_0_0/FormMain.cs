@@ -1073,6 +1073,10 @@ namespace Manga
                     String invalid = new string(Path.GetInvalidFileNameChars()) + new string(Path.GetInvalidPathChars());
                     Regex r = new Regex(String.Format("[{0}]", Regex.Escape(invalid)));
                     String name = r.Replace(chap.NAME, "").Replace("  ", " ").Trim();
+                    if (name == "")
+                    {
+                        name = r.Replace(chap.URL, "");
+                    }
 
                     String dir = Option.SAVE_PATH + "\\" + chap.WEBSITE;
                     if (!Directory.Exists(save_path_new))
