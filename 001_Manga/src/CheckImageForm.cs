@@ -39,7 +39,14 @@ namespace Manga
         private void UpdateUI(MethodInvoker update)
         {
             // the worker waits for the form's thread (Mono's Invoke runs on the caller while the form is still loading)
-            if (Thread.CurrentThread == t) EndInvoke(BeginInvoke(update)); else update();
+            if (Thread.CurrentThread == t)
+            {
+                EndInvoke(BeginInvoke(update));
+            }
+            else
+            {
+                update();
+            }
         }
         public void Check()
         {

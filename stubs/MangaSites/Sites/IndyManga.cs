@@ -97,7 +97,7 @@ namespace MangaSites
         }
 
         // Blogger's post footer: the post's time, which the label pages' updated-max takes
-        private static string Footer(ChapterEntry c)
+        internal static string Footer(ChapterEntry c)
         {
             return "<div class='post-footer'><span class='post-timestamp'><a class='timestamp-link' href='#' rel='bookmark'><abbr class='published' title='" + c.Date.ToString("yyyy-MM-dd'T'HH:mm:sszzz", System.Globalization.CultureInfo.InvariantCulture) + "'>" + c.Date.ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture) + "</abbr></a></span></div>\n";
         }

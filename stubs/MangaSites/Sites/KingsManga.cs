@@ -93,16 +93,10 @@ namespace MangaSites
             {
                 // the a's next sibling holds the post date, d/M/yy
                 sb.Append("<div class='post hentry'>\n<h3 class='post-title entry-title'><a href='").Append(PostUrl(m, c)).Append("'>อ่านการ์ตูน ").Append(Enc(m.Name)).Append(" Ch.").Append(c.Number);
-                sb.Append("</a><span class='post-timestamp'>Update ").Append(c.Date.Day).Append('/').Append(c.Date.Month).Append('/').Append((c.Date.Year % 100).ToString("00")).Append("</span></h3>\n").Append(Footer(c)).Append("</div>\n");
+                sb.Append("</a><span class='post-timestamp'>Update ").Append(c.Date.Day).Append('/').Append(c.Date.Month).Append('/').Append((c.Date.Year % 100).ToString("00")).Append("</span></h3>\n").Append(IndyManga.Footer(c)).Append("</div>\n");
             }
             sb.Append("</div>\n</body>\n</html>");
             return Reply.Html(sb.ToString());
-        }
-
-        // Blogger's post footer: the post's time, which the label pages' updated-max takes
-        private static string Footer(ChapterEntry c)
-        {
-            return "<div class='post-footer'><span class='post-timestamp'><a class='timestamp-link' href='#' rel='bookmark'><abbr class='published' title='" + c.Date.ToString("yyyy-MM-dd'T'HH:mm:sszzz", System.Globalization.CultureInfo.InvariantCulture) + "'>" + c.Date.ToString("HH:mm", System.Globalization.CultureInfo.InvariantCulture) + "</abbr></a></span></div>\n";
         }
 
         private static Reply Post(MangaEntry m, ChapterEntry c)
