@@ -1140,8 +1140,8 @@ namespace Manga
                             }
                             try
                             {
-                                Image tempimsc = Image.FromStream(new MemoryStream(File.ReadAllBytes(filename)));
-                                tempimsc.Dispose();
+                                Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(filename)));
+                                img.Dispose();
                                 
                             }
                             catch (Exception exs)
@@ -1686,7 +1686,7 @@ namespace Manga
                     }
                 }
             }
-            WriteLog(String.Format("Search '{5}' Found [{0}] MangaInfo and [{1}] Manga Chapter ({2:0.00} secs) from {3} website ({4}).", manga, managchapter, agent.total_mins, Option.WEBSITE_SEARCH.Count, Agent.GetSearchWebsite(), textBoxKeyword.Text));
+            WriteLog(String.Format("Search '{5}' Found [{0}] MangaInfo and [{1}] Manga Chapter ({2:0.00} secs) from {3} website ({4}).", manga, managchapter, agent.total_secs, Option.WEBSITE_SEARCH.Count, Agent.GetSearchWebsite(), textBoxKeyword.Text));
             listViewSearch.BeginUpdate();
             listViewSearch.Items.Clear();
             listViewSearch.Items.AddRange(items);
@@ -2413,14 +2413,14 @@ namespace Manga
                                     }
                                     if (Option.ALERT_EMAIL_FLAG)
                                     {
-                                        StringBuilder m_exceptionStr = new StringBuilder();
-                                        m_exceptionStr.AppendLine(title);
-                                        m_exceptionStr.AppendLine("");
+                                        StringBuilder mail_body = new StringBuilder();
+                                        mail_body.AppendLine(title);
+                                        mail_body.AppendLine("");
                                         foreach (Chapter chap in chapters)
                                         {
-                                            m_exceptionStr.AppendLine(chap.NAME + " => " + chap.URL);
+                                            mail_body.AppendLine(chap.NAME + " => " + chap.URL);
                                         }
-                                        Utils.SendEmail(title, m_exceptionStr.ToString());
+                                        Utils.SendEmail(title, mail_body.ToString());
                                     }
                                     SaveDownloadList();
                                     update[name] = chapters[0];
@@ -2445,17 +2445,17 @@ namespace Manga
                 Thread.Sleep(1000 * 10);
                 if (Option.AUTO_UPDATE)
                 {
-                    Hashtable temp_update;
+                    Hashtable temp_follow;
                     lock (update_lock)
                     {
                         try
                         {
-                            temp_update = null;
+                            temp_follow = null;
                             lock (follow_lock)
                             {
-                                temp_update = (Hashtable)follow.Clone();
+                                temp_follow = (Hashtable)follow.Clone();
                             }
-                            foreach (DictionaryEntry entry in temp_update)
+                            foreach (DictionaryEntry entry in temp_follow)
                             {
                                 string url = entry.Key.ToString();
                                 MangaInfo info = (MangaInfo)entry.Value;
@@ -2547,14 +2547,14 @@ namespace Manga
                                     }
                                     if (Option.ALERT_EMAIL_FLAG)
                                     {
-                                        StringBuilder m_exceptionStr = new StringBuilder();
-                                        m_exceptionStr.AppendLine(title);
-                                        m_exceptionStr.AppendLine("");
+                                        StringBuilder mail_body = new StringBuilder();
+                                        mail_body.AppendLine(title);
+                                        mail_body.AppendLine("");
                                         foreach (Chapter chap in info.CHAPTER)
                                         {
-                                            m_exceptionStr.AppendLine(chap.NAME + " => " + chap.URL);
+                                            mail_body.AppendLine(chap.NAME + " => " + chap.URL);
                                         }
-                                        Utils.SendEmail(title, m_exceptionStr.ToString());
+                                        Utils.SendEmail(title, mail_body.ToString());
                                     }
                                     SaveDownloadList();
                                     info.URL_LAST_CHAPTER = info.CHAPTER[0].URL;

@@ -140,16 +140,16 @@ namespace Manga
         private void FormOption_FormClosing(object sender, FormClosingEventArgs e)
         {
             /* WEBSITE SEARCH */
-            string k = Option.SAVE_PATH + "\\" + Option.WEBSITE_SEARCH_FILENAME;
-            if (!File.Exists(k))
+            string search_path = Option.SAVE_PATH + "\\" + Option.WEBSITE_SEARCH_FILENAME;
+            if (!File.Exists(search_path))
             {
                 Utils.ShowInfo("Invalid Config! (First time use). Please save your config");
                 e.Cancel = true;
                 return;
             }
             /* WEBSITE DETECT */
-            string l = Option.SAVE_PATH + "\\" + Option.WEBSITE_DETECT_FILENAME;
-            if (!File.Exists(l))
+            string detect_path = Option.SAVE_PATH + "\\" + Option.WEBSITE_DETECT_FILENAME;
+            if (!File.Exists(detect_path))
             {
                 Utils.ShowInfo("Invalid Config! (First time use). Please save your config");
                 e.Cancel = true;
@@ -526,7 +526,7 @@ namespace Manga
                 PluginInfo info=new PluginInfo();
                 ListViewItem item=new ListViewItem();
 
-                string fileName = file.Replace(@path + @"\", "");
+                string fileName = file.Replace(path + @"\", "");
                 item.Text = fileName;
 
                 Assembly asm = Assembly.LoadFrom(file);

@@ -14,7 +14,7 @@ namespace Manga.Common
     {
         public List<Search> lists = new List<Search>();
         public string keyword = "";
-        public double total_mins = 0;
+        public double total_secs = 0;
 
         public static bool run_test = false;
         public static void TestWebsite(object arg)
@@ -139,7 +139,7 @@ namespace Manga.Common
                         try
                         {
                             object[] argv = { info.URL };
-                            object detect = (object)method.Invoke(null, argv);
+                            object detect = method.Invoke(null, argv);
                             if (detect == null)
                             {
                                 Console.WriteLine("ERROR: " + type.Name + ": Detect : NULL");
@@ -168,7 +168,7 @@ namespace Manga.Common
 
                     // GetChapter
                     index = r.Next(0, info.CHAPTER.Count);
-                    Chapter chap = (Chapter)info.CHAPTER[index];
+                    Chapter chap = info.CHAPTER[index];
 
                     method = type.GetMethod("GetChapter");
                     if (method != null)
@@ -210,7 +210,7 @@ namespace Manga.Common
                         try
                         {
                             object[] argv = { chap.URL };
-                            object detect = (object)method.Invoke(null, argv);
+                            object detect = method.Invoke(null, argv);
                             if (detect == null)
                             {
                                 Console.WriteLine("ERROR: " + type.Name + ": Detect : NULL");
@@ -416,13 +416,13 @@ namespace Manga.Common
 
 
             stopwatch.Stop();
-            total_mins = stopwatch.Elapsed.TotalSeconds;
+            total_secs = stopwatch.Elapsed.TotalSeconds;
             return lists;
         }
         private void Search(object obj)
         {
-            string www = (string)obj;
-            if (Option.WEBSITE_SEARCH.Contains(www))
+            string website = (string)obj;
+            if (Option.WEBSITE_SEARCH.Contains(website))
             {
                 Assembly assembly = Assembly.GetExecutingAssembly();
                 foreach (Type type in assembly.GetTypes())
@@ -431,7 +431,7 @@ namespace Manga.Common
                     {
                         continue;
                     }
-                    if (type.Name == www)
+                    if (type.Name == website)
                     {
                         MethodInfo method = type.GetMethod("Search", new Type[] { typeof(string) });
                         if (method != null)

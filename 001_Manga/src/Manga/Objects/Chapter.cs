@@ -47,9 +47,9 @@ namespace Manga.Objects
             this.STATUS = i.STATUS;
             this.DESCRIPTION = i.DESCRIPTION;
             this.IMG_URL = i.IMG_URL;
-            foreach (MangaPluginLib.Objects.Chapter kk in i.CHAPTER)
+            foreach (MangaPluginLib.Objects.Chapter c in i.CHAPTER)
             {
-                CHAPTER.Add(new Chapter(kk));
+                CHAPTER.Add(new Chapter(c));
             }
         }
     }
