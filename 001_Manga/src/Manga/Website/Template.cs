@@ -166,7 +166,7 @@ namespace Manga.Website
                     chap.TITLE =HttpUtility.HtmlDecode( val.ChildNodes[4].InnerText).Trim();
                     chap.URL = WEBSITE_URL + val.ChildNodes[2].FirstChild.FirstChild.Attributes["href"].Value;
                     chap.URL_DIRECT = "";
-                    chap.LANGUAGE = ((object)LANGUAGE).ToString();
+                    chap.LANGUAGE = LANGUAGE.ToString();
                     chap.GROUP = WEBSITE_NAME;
                     chap.CONTRIBUTOR = WEBSITE_NAME;
                     chap.DATE = HttpUtility.HtmlDecode( val.ChildNodes[6].InnerText).Trim();

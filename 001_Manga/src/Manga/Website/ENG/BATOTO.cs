@@ -45,7 +45,7 @@ namespace Manga.Website.ENG
             try
             {
                 int page = 1;
-                int MAX_RETRY = 0;
+                int retry = 0;
                 while (true)
                 {
 
@@ -59,15 +59,15 @@ namespace Manga.Website.ENG
                     string html = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(url));
                     if (html == "")
                     {
-                        MAX_RETRY++;
-                        if (MAX_RETRY > Option.MAX_RETRY)
+                        retry++;
+                        if (retry > Option.MAX_RETRY)
                         {
                             break;
                         }
                         System.Threading.Thread.Sleep(3000);
                         continue;
                     }
-                    MAX_RETRY = 0;
+                    retry = 0;
 
 
                     HtmlDocument doc = new HtmlDocument();
@@ -272,7 +272,7 @@ namespace Manga.Website.ENG
         {
             try
             {
-                int MAX_RETRY = 0;
+                int retry = 0;
                 string BASE_URL = chap.URL;
                 if (!BASE_URL.EndsWith("/"))
                 {
@@ -288,8 +288,8 @@ namespace Manga.Website.ENG
 
                     if (html == "")
                     {
-                        MAX_RETRY++;
-                        if (MAX_RETRY > Option.MAX_RETRY)
+                        retry++;
+                        if (retry > Option.MAX_RETRY)
                         {
                             chap.ERR_MSG = "NOT FOUND";
                             chap.IMG_LIST.Clear();
@@ -365,16 +365,16 @@ namespace Manga.Website.ENG
                             return;
                         }
                         URL = url;
-                        MAX_RETRY = 0;
+                        retry = 0;
                     }
                     else
                     {
                         System.Threading.Thread.Sleep(3000);
-                        if (MAX_RETRY >= 3)
+                        if (retry >= 3)
                         {
                             break;
                         }
-                        MAX_RETRY++;
+                        retry++;
                     }
                 }
                 chap.ERR_MSG = "NOT FOUND";

@@ -150,7 +150,7 @@ namespace Manga.Website.ENG
         {
             try
             {
-                int retryCount = 0, ch = 1, pages = 0;
+                int retryCount = 0, page = 1, pages = 0;
                 string url = "";
 
                 if (chap.URL.Contains("page-"))
@@ -161,7 +161,7 @@ namespace Manga.Website.ENG
 
                 while (true)
                 {
-                    url = chap.URL + "page-" + ch;
+                    url = chap.URL + "page-" + page;
 
                     Console.Write(WEBSITE_NAME + ":Request: " + url);
                     string res = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(url));
@@ -228,8 +228,8 @@ namespace Manga.Website.ENG
                     }
 
                     retryCount = 0;
-                    ch++;
-                    if (ch > pages)
+                    page++;
+                    if (page > pages)
                         break;
                 }
             }

@@ -264,7 +264,7 @@ namespace Manga.Website.ENG
                         if (chap.NAME == "")
                         {
                             string title = "";
-                            string group = "";
+                            string vol = "";
                             string chap_num = "";
                             string chap_title = "";
 
@@ -276,7 +276,7 @@ namespace Manga.Website.ENG
                             chap_num = n.NextSibling.InnerText.Substring(0, seppos);
                             chap_title = n.NextSibling.InnerText.Substring(seppos + 3).Trim();
 
-                            chap.NAME = Utils.FormatChapterName(title, group, chap_num, chap_title);
+                            chap.NAME = Utils.FormatChapterName(title, vol, chap_num, chap_title);
                             if(chap.NAME == "")
                             {
                                 chap.NAME = chap.TITLE;

@@ -63,10 +63,10 @@ namespace Manga.Website.ENG
             List<MangaInfo> result = new List<MangaInfo>();
             try
             {
-                int notfound_cnt = 1;
+                int page = 1;
                 int retry = 0;
                 string source = MANGA_LIST_URL;
-                while (notfound_cnt <= LIMIT_PAGE)
+                while (page <= LIMIT_PAGE)
                 {
                     Console.Write(WEBSITE_NAME + ":Request: " + source);
                     string full_html = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(source));
@@ -116,7 +116,7 @@ namespace Manga.Website.ENG
                     }
                     source = WEBSITE_URL + nn.ParentNode.Attributes["href"].Value;
                     retry = 0;
-                    notfound_cnt++;
+                    page++;
                 }
             }
             catch (Exception ex)
@@ -331,7 +331,7 @@ namespace Manga.Website.ENG
                         if (chap.NAME == "")
                         {
                             string title = "";
-                            string group = "";
+                            string vol = "";
                             string chap_num = "";
                             string chap_title = "";
 
@@ -339,7 +339,7 @@ namespace Manga.Website.ENG
                             title = HttpUtility.HtmlDecode(n.ChildNodes[5].InnerText).Trim();
                             chap_num = n.ChildNodes[6].InnerText.Replace("»", "").Trim();
 
-                            chap.NAME = Utils.FormatChapterName(title, group, chap_num, chap_title);
+                            chap.NAME = Utils.FormatChapterName(title, vol, chap_num, chap_title);
                             if (chap.NAME == "")
                             {
                                 chap.NAME = chap.TITLE;

@@ -267,15 +267,15 @@ namespace Manga.Website.ENG
                     if (chap.NAME == "")
                     {
                         string title = "";
-                        string number = "";
-                        string name = "";
-                        string language = "";
+                        string vol = "";
+                        string chap_num = "";
+                        string chap_title = "";
 
                         try
                         {
                             string[] s = URL.Split('/');
-                            number = s.Length == 8 ? s[5].TrimStart('v') : "";
-                            name = s[s.Length - 2].TrimStart('c');
+                            vol = s.Length == 8 ? s[5].TrimStart('v') : "";
+                            chap_num = s[s.Length - 2].TrimStart('c');
 
                             HtmlNode hNode2 = hDoc.DocumentNode.SelectSingleNode("//div[@id='series']//a");
 
@@ -283,7 +283,7 @@ namespace Manga.Website.ENG
                             title = System.Web.HttpUtility.HtmlDecode(hNode2.InnerText.Substring(0, lastIndex)).Trim();
 
 
-                            chap.NAME = Utils.FormatChapterName(title, number, name, language);
+                            chap.NAME = Utils.FormatChapterName(title, vol, chap_num, chap_title);
                             if (chap.NAME == "") chap.NAME = chap.TITLE;
 
                             if(title != "") chap.TITLE = System.Web.HttpUtility.HtmlDecode(title);

@@ -258,8 +258,8 @@ namespace Manga.Website.ENG
                             chap.NAME = chap.TITLE;
                         }
 
-                        var nodes2 = doc.DocumentNode.SelectSingleNode("//img[@id='imgPage']");
-                        string img_url = nodes2.Attributes["src"].Value;
+                        var img = doc.DocumentNode.SelectSingleNode("//img[@id='imgPage']");
+                        string img_url = img.Attributes["src"].Value;
                         chap.IMG_LIST.Add(img_url);
                         
                         err = 0;

@@ -499,8 +499,8 @@ namespace Manga.Website.HENG
                 {
                     if (last_update.URL == "")
                     {
-                        var step2 = GetMangaInfo(search);
-                        var chap = step2.CHAPTER[0];
+                        var info = GetMangaInfo(search);
+                        var chap = info.CHAPTER[0];
                         chap.KEYWORD = last_update.KEYWORD;
                         GetChapter(ref chap);
                         list.Add(chap);
@@ -508,8 +508,8 @@ namespace Manga.Website.HENG
                     }
                     else
                     {
-                        var step2 = GetMangaInfo(search);
-                        var chap = step2.CHAPTER[0];
+                        var info = GetMangaInfo(search);
+                        var chap = info.CHAPTER[0];
                         if (last_update.URL == chap.URL) break;
                         chap.KEYWORD = last_update.KEYWORD;
                         GetChapter(ref chap);

@@ -177,9 +177,9 @@ namespace Manga.Website.TH
                         chap.CONTRIBUTOR = WEBSITE_NAME;
                         chap.DATE = "";
 
-                        string dd = chap.URL.Split('/')[4];
+                        string mm = chap.URL.Split('/')[4];
                         string yy = chap.URL.Split('/')[3];
-                        date = new DateTime(Convert.ToInt16(yy), Convert.ToInt16(dd), 1, new CultureInfo("en-US").Calendar).AddMonths(1);
+                        date = new DateTime(Convert.ToInt16(yy), Convert.ToInt16(mm), 1, new CultureInfo("en-US").Calendar).AddMonths(1);
 
                         chap.WEBSITE = WEBSITE_NAME;
 

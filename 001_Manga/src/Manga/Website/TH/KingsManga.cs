@@ -56,7 +56,6 @@ namespace Manga.Website.TH
             List<MangaInfo> MANGA_LIST = new List<MangaInfo>();
             try
             {
-                string MANGA_LIST_URL = KingsManga.MANGA_LIST_URL;
                 string html = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(MANGA_LIST_URL));
                 if (html == "") return MANGA_LIST;
 
@@ -154,17 +153,17 @@ namespace Manga.Website.TH
                         _chap.DATE = "";
                         _chap.WEBSITE = WEBSITE_NAME;
 
-                        Boolean bOK = false;
+                        Boolean bFound = false;
                         foreach (Chapter ch in info.CHAPTER)
                         {
                             if (_chap.URL == ch.URL)
                             {
-                                bOK = true;
+                                bFound = true;
                             }
                         }
 
 
-                        if (!bOK)
+                        if (!bFound)
                         {
                             info.CHAPTER.Add(_chap);
 
@@ -211,14 +210,14 @@ namespace Manga.Website.TH
                     if (chap.NAME == "")
                     {
                         string title = "";
-                        string chapTitle = "";
+                        string chapNumber = "";
                         string aliasName = "";
                         string aliasTitle = "";
                         HtmlAgilityPack.HtmlNode rootNode = doc.DocumentNode.SelectSingleNode("//h3[@class='post-title entry-title']//a");
                         int idx = rootNode.InnerText.LastIndexOf(' ');
                         title = rootNode.InnerText.Substring(0, idx).Trim();
-                        chapTitle = rootNode.InnerText.Substring(idx).Replace("Ch.", "").Trim();
-                        chap.NAME = Utils.FormatChapterName(title, aliasName, chapTitle, aliasTitle);
+                        chapNumber = rootNode.InnerText.Substring(idx).Replace("Ch.", "").Trim();
+                        chap.NAME = Utils.FormatChapterName(title, aliasName, chapNumber, aliasTitle);
                         if (chap.NAME == "") chap.NAME = chap.TITLE;
                         if (title != "") chap.TITLE = HttpUtility.HtmlDecode(title);
                     }
@@ -229,8 +228,8 @@ namespace Manga.Website.TH
                 }
                 #endregion
 
-                HtmlAgilityPack.HtmlNodeCollection popNodes = doc.DocumentNode.SelectNodes("//div[@class='post-body entry-content']//img");
-                foreach (HtmlAgilityPack.HtmlNode node in popNodes)
+                HtmlAgilityPack.HtmlNodeCollection imgNodes = doc.DocumentNode.SelectNodes("//div[@class='post-body entry-content']//img");
+                foreach (HtmlAgilityPack.HtmlNode node in imgNodes)
                 {
                     string img = node.Attributes["src"].Value;
                     chap.IMG_LIST.Add(img);

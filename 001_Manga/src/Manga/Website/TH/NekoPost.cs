@@ -49,7 +49,6 @@ namespace Manga.Website.TH
             List<MangaInfo> MANGA_LIST = new List<MangaInfo>();
             try
             {
-                string MANGA_LIST_URL = NekoPost.MANGA_LIST_URL;
                 string html = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(MANGA_LIST_URL));
                 HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
                 doc.LoadHtml(html);
@@ -226,8 +225,6 @@ namespace Manga.Website.TH
                 finish = html.IndexOf(PAGE_DIR_REGION_END, start);
                 _PAGEDIR = html.Substring(start + PAGE_DIR_REGION_START.Length, finish - start - PAGE_DIR_REGION_START.Length);
 
-                //Phase 2
-
                 string _MANGANAME = "";
                 string _ALIASNAME = "";
                 string _ALIASTITLE = "";
@@ -243,8 +240,8 @@ namespace Manga.Website.TH
 
                 title = rootN.InnerText;
                 _MANGANAME = title.Split(new char[] { '|' })[0].Trim();
-                string html2 = "http://www.nekopost.net/project/ajaxChapterData/" + _PID + "/0";
-                mangaHtml = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(html2));
+                string chapterDataUrl = "http://www.nekopost.net/project/ajaxChapterData/" + _PID + "/0";
+                mangaHtml = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(chapterDataUrl));
                 conv.LoadHtml(mangaHtml);
                 rootN = conv.DocumentNode.SelectSingleNode("//option[@value='" + _ALIASCHAPTER + "']");
                 chapTitle = rootN.NextSibling.InnerText;
@@ -258,16 +255,16 @@ namespace Manga.Website.TH
                 if (_MANGANAME != "") chap.TITLE = HttpUtility.HtmlDecode(_MANGANAME);
 
                 //IMG
-                string html3 = "http://www.nekopost.net/project/ajaxPageData/" + _CID + "/" + _PAGESERVER;
-                string pathCover = "http://fs2.nekopost.net/" + _PAGEDIR + _PID + "/" + _CID + "/";
-                mangaHtml = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(html3));
+                string pageDataUrl = "http://www.nekopost.net/project/ajaxPageData/" + _CID + "/" + _PAGESERVER;
+                string pathImage = "http://fs2.nekopost.net/" + _PAGEDIR + _PID + "/" + _CID + "/";
+                mangaHtml = Utils.HttpQuickGetStr(HttpUtility.UrlPathEncode(pageDataUrl));
                 conv.LoadHtml(mangaHtml);
                 var rootNodes = conv.DocumentNode.SelectNodes("//option");//<option alt="01.jpg" value="2">Ch.1-P.0{ 1/102 }</option>
 
                 foreach (var nn in rootNodes)
                 {
                     String name = nn.Attributes["alt"].Value;
-                    string jpg = pathCover + name;
+                    string jpg = pathImage + name;
                     chap.IMG_LIST.Add(jpg);
                 }
             }
@@ -322,8 +319,7 @@ namespace Manga.Website.TH
 
         public static List<Chapter> GetLastUpdateManga(Chapter old_chap)
         {
-            String url1 = WEBSITE_UPDATE_MANGA_URL;
-            return GetLastUpdateManga(old_chap, url1, 1);
+            return GetLastUpdateManga(old_chap, WEBSITE_UPDATE_MANGA_URL, 1);
         }
 
         public static List<Chapter> GetLastUpdateManga(Chapter old_chap, String url, Int32 ref_num)
@@ -404,8 +400,7 @@ namespace Manga.Website.TH
         }
         public static List<Chapter> GetLastUpdateDoujin(Chapter old_chap)
         {
-            String url1 = WEBSITE_UPDATE_DOUJIN_URL;
-            return GetLastUpdateDoujin(old_chap, url1, 1);
+            return GetLastUpdateDoujin(old_chap, WEBSITE_UPDATE_DOUJIN_URL, 1);
         }
         public static List<Chapter> GetLastUpdateDoujin(Chapter old_chap, String url, Int32 ref_num)
         {

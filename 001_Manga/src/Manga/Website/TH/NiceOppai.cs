@@ -209,9 +209,9 @@ namespace Manga.Website.TH
                         HtmlNode h1 = doc.DocumentNode.SelectSingleNode("//title");
                         if (h1 != null)
                         {
-                            string number = "";
-                            string series = "";
                             string volume = "";
+                            string series = "";
+                            string number = "";
                             string title = "";
 
                             int i = h1.InnerText.LastIndexOf(" - ");
@@ -219,10 +219,10 @@ namespace Manga.Website.TH
                             int x = s.IndexOf(" TH ");
                             i = h1.InnerText.Substring(0, x).Trim().LastIndexOf(' ');
                             series = s.Substring(0, i).Trim();
-                            volume = s.Substring(i, x - i).Trim();
+                            number = s.Substring(i, x - i).Trim();
                             title = s.Substring(x + " TH ".Length).Trim();
 
-                            chap.NAME = Manga.Common.Utils.FormatChapterName(series, number, volume, title);
+                            chap.NAME = Manga.Common.Utils.FormatChapterName(series, volume, number, title);
                             if (chap.NAME == "")
                             {
                                 chap.NAME = chap.TITLE;
@@ -239,8 +239,8 @@ namespace Manga.Website.TH
                     chap.NAME = chap.TITLE;
                 }
 
-                HtmlNodeCollection c4 = doc.DocumentNode.SelectNodes("//center//img");
-                foreach (HtmlNode n1 in c4)
+                HtmlNodeCollection imgNodes = doc.DocumentNode.SelectNodes("//center//img");
+                foreach (HtmlNode n1 in imgNodes)
                 {
                     string img = n1.Attributes["src"].Value;
                     chap.IMG_LIST.Add(img);
