@@ -214,8 +214,8 @@ namespace Manga.Website.ENG
                             String vol = "";
                             String num = "";
                             String extra = "";
-                            HtmlNode chap_str = doc.DocumentNode.SelectSingleNode("//select[@id='chapter']/option[@selected]");
-                            String chap_text = chap_str.NextSibling.InnerText;
+                            HtmlNode chap_node = doc.DocumentNode.SelectSingleNode("//select[@id='chapter']/option[@selected]");
+                            String chap_text = chap_node.NextSibling.InnerText;
                             int space = chap_text.LastIndexOf(" ");
                           
                             chap_name = chap_text.Substring(0, space).Trim();

@@ -141,9 +141,9 @@ namespace Manga.Website.HENG
 
                     var doc = new HtmlAgilityPack.HtmlDocument();
                     doc.LoadHtml(data);
-                    var temps = doc.DocumentNode.SelectNodes("//table[@class='itg']//tr[starts-with(@class,'gtr')]//div[@class='it5']//a");
+                    var links = doc.DocumentNode.SelectNodes("//table[@class='itg']//tr[starts-with(@class,'gtr')]//div[@class='it5']//a");
 
-                    foreach (var link in temps)
+                    foreach (var link in links)
                     {
                         MangaInfo info = new MangaInfo();
                         info.WEBSITE = WEBSITE_NAME;
@@ -229,9 +229,9 @@ namespace Manga.Website.HENG
 
                     var doc = new HtmlAgilityPack.HtmlDocument();
                     doc.LoadHtml(data);
-                    var temps = doc.DocumentNode.SelectNodes("//table[@class='itg']//tr[starts-with(@class,'gtr')]//div[@class='it5']//a");
+                    var links = doc.DocumentNode.SelectNodes("//table[@class='itg']//tr[starts-with(@class,'gtr')]//div[@class='it5']//a");
 
-                    foreach (var link in temps)
+                    foreach (var link in links)
                     {
                         var href = link.Attributes["href"].Value;
                         var name = HttpUtility.HtmlDecode(link.InnerText).Trim();

@@ -270,9 +270,9 @@ namespace Manga.Website.HENG
                         String vol = "";
                         String num = "";
                         String extra = "";
-                        HtmlNode chap_str = doc.DocumentNode.SelectSingleNode("//div[@class='chapter']/div[@class='left']");
+                        HtmlNode chap_node = doc.DocumentNode.SelectSingleNode("//div[@class='chapter']/div[@class='left']");
                         
-                        chap_name = HttpUtility.HtmlDecode(chap_str.InnerText).Trim();
+                        chap_name = HttpUtility.HtmlDecode(chap_node.InnerText).Trim();
                         
                         chap.NAME = Utils.FormatChapterName(chap_name, vol, num, extra);
                         if (chap.NAME == "")

@@ -68,15 +68,15 @@ namespace Manga.Website.TH
                     HtmlNodeCollection list = html.DocumentNode.SelectNodes("//table//a[starts-with(@href,'./manga')]");
                     if (list != null)
                     {
-                        foreach (HtmlNode td in list)
+                        foreach (HtmlNode a in list)
                         {
                             MangaInfo mangaInfo = new MangaInfo();
                             mangaInfo.WEBSITE = WEBSITE_NAME;
-                            mangaInfo.NAME = HttpUtility.HtmlDecode(td.InnerText).Trim();
-                            mangaInfo.TOTAL_CHAPTER = td.ParentNode.ParentNode.ChildNodes[4].InnerText.Trim();
-                            mangaInfo.URL = WEBSITE_URL + td.Attributes["href"].Value.Substring(1);
+                            mangaInfo.NAME = HttpUtility.HtmlDecode(a.InnerText).Trim();
+                            mangaInfo.TOTAL_CHAPTER = a.ParentNode.ParentNode.ChildNodes[4].InnerText.Trim();
+                            mangaInfo.URL = WEBSITE_URL + a.Attributes["href"].Value.Substring(1);
                             mangaInfo.TYPE = "Manga";
-                            mangaInfo.DESCRIPTION = HttpUtility.HtmlDecode(td.ParentNode.ParentNode.ChildNodes[6].InnerText).Trim();
+                            mangaInfo.DESCRIPTION = HttpUtility.HtmlDecode(a.ParentNode.ParentNode.ChildNodes[6].InnerText).Trim();
                             manga_list.Add(mangaInfo);
                         }
                     }
@@ -112,10 +112,10 @@ namespace Manga.Website.TH
                     HtmlNodeCollection list = html.DocumentNode.SelectNodes("//table//a[starts-with(@href,'./manga')]");
                     if (list != null)
                     {
-                        foreach (HtmlNode td in list)
+                        foreach (HtmlNode a in list)
                         {
-                            String url = WEBSITE_URL + td.Attributes["href"].Value.Substring(1);
-                            String title = HttpUtility.HtmlDecode(td.InnerText);
+                            String url = WEBSITE_URL + a.Attributes["href"].Value.Substring(1);
+                            String title = HttpUtility.HtmlDecode(a.InnerText);
                             search_list.Add(new Search(WEBSITE_NAME, title, url));
                         }
                     }

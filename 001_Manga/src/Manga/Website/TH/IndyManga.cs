@@ -217,7 +217,7 @@ namespace Manga.Website.TH
                     string title = "";
                     string number = "";
                     string name = "";
-                    string language = "";
+                    string chap_title = "";
 
                     try
                     {
@@ -229,7 +229,7 @@ namespace Manga.Website.TH
                         name = title.Substring(0, K);
                         number = title.Substring(K).Trim();
 
-                        chap.NAME = Utils.FormatChapterName(name, "", number, language);
+                        chap.NAME = Utils.FormatChapterName(name, "", number, chap_title);
                         if (chap.NAME == "") chap.NAME = chap.TITLE;
 
                         if(name != "") chap.TITLE = System.Web.HttpUtility.HtmlDecode(name);
