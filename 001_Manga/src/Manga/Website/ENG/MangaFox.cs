@@ -268,14 +268,14 @@ namespace Manga.Website.ENG
                     {
                         string title = "";
                         string vol = "";
-                        string chap_num = "";
-                        string chap_title = "";
+                        string chapNum = "";
+                        string chapTitle = "";
 
                         try
                         {
                             string[] s = URL.Split('/');
                             vol = s.Length == 8 ? s[5].TrimStart('v') : "";
-                            chap_num = s[s.Length - 2].TrimStart('c');
+                            chapNum = s[s.Length - 2].TrimStart('c');
 
                             HtmlNode hNode2 = hDoc.DocumentNode.SelectSingleNode("//div[@id='series']//a");
 
@@ -283,7 +283,7 @@ namespace Manga.Website.ENG
                             title = System.Web.HttpUtility.HtmlDecode(hNode2.InnerText.Substring(0, lastIndex)).Trim();
 
 
-                            chap.NAME = Utils.FormatChapterName(title, vol, chap_num, chap_title);
+                            chap.NAME = Utils.FormatChapterName(title, vol, chapNum, chapTitle);
                             if (chap.NAME == "") chap.NAME = chap.TITLE;
 
                             if(title != "") chap.TITLE = System.Web.HttpUtility.HtmlDecode(title);

@@ -217,7 +217,7 @@ namespace Manga.Website.TH
                     string title = "";
                     string number = "";
                     string name = "";
-                    string chap_title = "";
+                    string chapTitle = "";
 
                     try
                     {
@@ -229,7 +229,7 @@ namespace Manga.Website.TH
                         name = title.Substring(0, K);
                         number = title.Substring(K).Trim();
 
-                        chap.NAME = Utils.FormatChapterName(name, "", number, chap_title);
+                        chap.NAME = Utils.FormatChapterName(name, "", number, chapTitle);
                         if (chap.NAME == "") chap.NAME = chap.TITLE;
 
                         if(name != "") chap.TITLE = System.Web.HttpUtility.HtmlDecode(name);

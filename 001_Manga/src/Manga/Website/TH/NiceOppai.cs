@@ -239,8 +239,8 @@ namespace Manga.Website.TH
                     chap.NAME = chap.TITLE;
                 }
 
-                HtmlNodeCollection imgNodes = doc.DocumentNode.SelectNodes("//center//img");
-                foreach (HtmlNode n1 in imgNodes)
+                HtmlNodeCollection c4 = doc.DocumentNode.SelectNodes("//center//img");
+                foreach (HtmlNode n1 in c4)
                 {
                     string img = n1.Attributes["src"].Value;
                     chap.IMG_LIST.Add(img);
